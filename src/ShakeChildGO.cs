@@ -45,21 +45,20 @@ public class ShakeChildGO : MonoBehaviour
                 this.intervalTimer = 0f;
                 Vector3 newRotation = Vector3.zero;
 
-                // Each enabled axis overwrites the previous result and sets all three angles to
-                // the same value, so the last enabled axis decides the rotation.
+                // Each enabled axis shakes its own angle by up to its amount; the others stay at zero.
                 if (doXShake)
                 {
-                    newRotation = UnityEngine.Random.Range(0f, 1f) * xShake * Vector3.one;
+                    newRotation.x = UnityEngine.Random.Range(0f, 1f) * xShake;
                 }
 
                 if (doYShake)
                 {
-                    newRotation = UnityEngine.Random.Range(0f, 1f) * yShake * Vector3.one;
+                    newRotation.y = UnityEngine.Random.Range(0f, 1f) * yShake;
                 }
 
                 if (doZShake)
                 {
-                    newRotation = UnityEngine.Random.Range(0f, 1f) * zShake * Vector3.one;
+                    newRotation.z = UnityEngine.Random.Range(0f, 1f) * zShake;
                 }
 
                 foreach(Transform shakedChild in this.shakeChild)

@@ -54,8 +54,7 @@ namespace Zendenor
 		}
 
 		/// <summary>
-		/// The cache is not cleared here, so later Load calls can return entries for unloaded
-		/// assets.
+		/// The cache is cleared too, so later Load calls load the assets again.
 		/// </summary>
 		public void UnloadAll()
 		{
@@ -63,6 +62,7 @@ namespace Zendenor
 			{
 				UnityEngine.Resources.UnloadAsset(item.Value);
 			}
+			ressources.Clear();
 		}
 	}
 }

@@ -1,0 +1,7 @@
+namespace Zendenor.GamePlay.Components.Detection
+{
+	/// <summary>
+	/// A detection range.
+	/// </summary>
+	public class DetectionRange { }
+}

@@ -1,0 +1,7 @@
+namespace Zendenor
+{
+	/// <summary>
+	/// Where a movement component heads.
+	/// </summary>
+	public class MovementTarget { }
+}

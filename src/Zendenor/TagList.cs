@@ -1,0 +1,7 @@
+namespace Zendenor
+{
+	/// <summary>
+	/// Tags carried by a component.
+	/// </summary>
+	public class TagList { }
+}

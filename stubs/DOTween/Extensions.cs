@@ -1,0 +1,84 @@
+// Stand-in for DOTween (DG.Tweening): the settings, controls and shortcuts that the game calls.
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public static class TweenSettingsExtensions
+    {
+        public static Sequence Append(this Sequence s, Tween t)
+        {
+            s.Insert(s.Duration(), t);
+            return s;
+        }
+
+        /// <summary>Starts with the tween appended or joined last.</summary>
+        public static Sequence Join(this Sequence s, Tween t)
+        {
+            s.Insert(s.LastAt, t);
+            return s;
+        }
+
+        public static T SetDelay<T>(this T t, float delay) where T : Tween
+        {
+            t.delay = delay;
+            return t;
+        }
+
+        public static T OnStart<T>(this T t, System.Action action) where T : Tween
+        {
+            t.onStart = action;
+            return t;
+        }
+
+        public static T OnComplete<T>(this T t, System.Action action) where T : Tween
+        {
+            t.onComplete = action;
+            return t;
+        }
+    }
+
+    public static class TweenExtensions
+    {
+        public static T Play<T>(this T t) where T : Tween
+        {
+            t.playing = true;
+            return t;
+        }
+
+        public static T Pause<T>(this T t) where T : Tween
+        {
+            t.playing = false;
+            return t;
+        }
+
+        /// <summary>Back to the start values, playing; without includeDelay the delay is skipped.</summary>
+        public static void Restart(this Tween t, bool includeDelay = true)
+        {
+            t.Rewind();
+            if (!includeDelay) t.elapsed = t.delay;
+            t.playing = true;
+        }
+
+        /// <summary>Jumps to the end, calling the callbacks on the way.</summary>
+        public static void Complete(this Tween t) => t.Finish();
+
+        public static bool IsPlaying(this Tween t) => t.playing && !t.complete && !t.killed;
+
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            if (complete) t.Finish();
+            t.killed = true;
+        }
+    }
+
+    public static class ShortcutExtensions
+    {
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+            DOTween.Add(new Tweener(target, duration, _ =>
+            {
+                var from = target.eulerAngles;
+                return t => target.eulerAngles = new Vector3(Mathf.LerpAngle(from.x, endValue.x, t),
+                    Mathf.LerpAngle(from.y, endValue.y, t), Mathf.LerpAngle(from.z, endValue.z, t));
+            }));
+    }
+}
