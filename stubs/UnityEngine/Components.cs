@@ -9,6 +9,13 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public abstract class PropertyAttribute : Attribute { }
 
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DefaultExecutionOrder : Attribute
+    {
+        public DefaultExecutionOrder(int order) { this.order = order; }
+        public int order { get; }
+    }
+
     public class Canvas : Behaviour { }
 
     /// <summary>Plays states by name; a state's normalized time runs from 0 to 1 over one second.</summary>
@@ -38,5 +45,14 @@ namespace UnityEngine
 
         public float normalizedTime { get; }
         public bool IsName(string name) => state == name;
+    }
+}
+
+namespace UnityEngine
+{
+    public static class SystemInfo
+    {
+        /// <summary>A stable id of this machine.</summary>
+        public static string deviceUniqueIdentifier => System.Environment.MachineName.ToLowerInvariant();
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using Zenject;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,7 +15,19 @@ public abstract class EngineTest : IDisposable
         UnityEngine.Random.InitState(7);
     }
 
-    public void Dispose() => Engine.Reset();
+    public virtual void Dispose() => Engine.Reset();
+
+    /// <summary>Starts the game as the host does: its scenes, its project context, then the Loading scene.</summary>
+    protected static void StartGame()
+    {
+        Scenes.Register();
+        Scenes.CreateProjectContext();
+        UnityEngine.Analytics.Analytics.Calls.Clear();
+        SceneManager.LoadScene("Loading");
+        Engine.Run(0.5f);
+    }
+
+    protected static T Resolve<T>() => ProjectContext.Instance.Container.Resolve<T>();
 
     /// <summary>A GameObject with one component, whose fields are set before its Awake, as a scene would.</summary>
     protected static T Make<T>(string name, params (string field, object value)[] fields) where T : Component

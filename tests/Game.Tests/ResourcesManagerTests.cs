@@ -7,6 +7,7 @@ using Zendenor;
 public class ResourcesManagerTests : EngineTest
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "res-" + Guid.NewGuid().ToString("N"));
+    private readonly string gameFolder = Resources.Folder;
 
     public ResourcesManagerTests()
     {
@@ -14,6 +15,13 @@ public class ResourcesManagerTests : EngineTest
         File.WriteAllText(Path.Combine(folder, "ui", "title.txt"), "Welcome");
         File.WriteAllText(Path.Combine(folder, "heroes.bundle"), "knight: Sir Knight\narcher: Robin\n");
         Resources.Folder = folder;
+    }
+
+    public override void Dispose()
+    {
+        Resources.Folder = gameFolder;
+        Directory.Delete(folder, true);
+        base.Dispose();
     }
 
     [Fact]

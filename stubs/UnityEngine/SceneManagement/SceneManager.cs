@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.SceneManagement): a scene is the builder the host registered
-// under its name; loading one destroys every object not kept with DontDestroyOnLoad and runs the builder.
+// under its name; loading one destroys every object not kept with DontDestroyOnLoad and runs the builder;
+// the objects it builds awake once it is done, in their scripts' execution order.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +10,10 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+
+        /// <summary>The root objects of the scene: all but those kept with DontDestroyOnLoad.</summary>
+        public GameObject[] GetRootGameObjects() =>
+            Engine.objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToArray();
     }
 
     public static class SceneManager
@@ -42,7 +47,10 @@ namespace UnityEngine.SceneManagement
             }
             foreach (var go in Engine.objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToList()) Engine.DestroyNow(go);
             active.name = sceneName;
-            builder();
+            Engine.loading = true;
+            try { builder(); }
+            finally { Engine.loading = false; }
+            Engine.AwakeScene(active.GetRootGameObjects());
         }
     }
 }

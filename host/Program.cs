@@ -1,0 +1,117 @@
+// The start: plays Unity's part and no more. It registers one builder a scene, creates the project context,
+// loads the scene named on the command line, then runs frames and reads input lines from stdin:
+//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | key NAME | send OBJECT METHOD [ARG] | show
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    private const float Frame = 1 / 30f;
+
+    public static void Main(string[] args)
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Scenes.Register();
+        Scenes.CreateProjectContext();
+        SceneManager.LoadScene(args.Length > 0 ? args[0] : "Loading");
+        Engine.Run(1, Frame);
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try
+            {
+                Execute(line.Trim().Split(' '));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
+            }
+        }
+    }
+
+    private static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    private static void Execute(string[] words)
+    {
+        switch (words[0])
+        {
+            case "wait":
+                Engine.Run(F(words[1]), Frame);
+                break;
+            case "click":
+                Drag(new Vector3(F(words[1]), F(words[2])), new Vector3(F(words[1]), F(words[2])));
+                break;
+            case "drag":
+                Drag(new Vector3(F(words[1]), F(words[2])), new Vector3(F(words[3]), F(words[4])));
+                break;
+            case "key":
+                var key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+                Engine.KeyDown(key);
+                Engine.Step(Frame);
+                Engine.KeyUp(key);
+                Engine.Step(Frame);
+                break;
+            case "send":
+                Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
+                Engine.Step(Frame);
+                break;
+            case "show":
+                Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
+                foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects().Concat(UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null)).Distinct())
+                {
+                    Show(root.transform, "");
+                }
+                break;
+            default:
+                Console.WriteLine("Unknown input: " + words[0]);
+                break;
+        }
+    }
+
+    /// <summary>Press at from, move to to over a few frames, release.</summary>
+    private static void Drag(Vector3 from, Vector3 to)
+    {
+        Engine.MouseDown(0, from);
+        Engine.Step(Frame);
+        for (int i = 1; i <= 5 && from != to; i++)
+        {
+            Engine.MouseMove(Vector3.Lerp(from, to, i / 5f));
+            Engine.Step(Frame);
+        }
+        Engine.MouseUp(0, to);
+        Engine.Step(Frame);
+    }
+
+    /// <summary>What a UI button's onClick does: calls the method on the object's scripts, the argument converted.</summary>
+    private static void Send(string objectName, string method, string argument)
+    {
+        var target = GameObject.Find(objectName) ?? throw new ArgumentException("No active object " + objectName);
+        foreach (var script in target.GetComponents<MonoBehaviour>())
+        {
+            var info = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (info == null) continue;
+            var parameters = info.GetParameters();
+            info.Invoke(script, parameters.Length == 0 ? null : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) });
+            return;
+        }
+        throw new ArgumentException(objectName + " has no method " + method);
+    }
+
+    /// <summary>Prints an active object, the text it shows, and its active children.</summary>
+    private static void Show(Transform transform, string indent)
+    {
+        if (!transform.gameObject.activeInHierarchy) return;
+        var texts = transform.gameObject.GetComponents<Component>()
+            .Select(c => c.GetType().GetProperty("text")?.GetValue(c) as string).Where(t => t != null);
+        Console.WriteLine(indent + transform.name + string.Concat(texts.Select(t => " \"" + t + "\"")));
+        foreach (Transform child in transform) Show(child, indent + "  ");
+    }
+}

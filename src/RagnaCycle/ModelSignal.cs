@@ -1,0 +1,15 @@
+using Zenject;
+
+namespace RagnaCycle.ModelSignal
+{
+	/// <summary>
+	/// Balances changed: the change per currency, why, the id of what caused it, and whether it is the
+	/// player's first premium spend.
+	/// </summary>
+	public class ResourcesModelResourcesUpdatedSignal : Signal<ResourcesVO, ResourcesReason, int, bool, ResourcesModelResourcesUpdatedSignal> { }
+
+	/// <summary>
+	/// The models were filled from the server's login answer.
+	/// </summary>
+	public class PlayerModelInitializedSignal : Signal<PlayerModelInitializedSignal> { }
+}

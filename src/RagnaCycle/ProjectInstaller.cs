@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using GameServer;
+using Zendenor;
+using Zenject;
+
+namespace RagnaCycle
+{
+	/// <summary>
+	/// The bindings kept for the whole game: the server connection, the models, the signals and the
+	/// managers.
+	/// </summary>
+	public class ProjectInstaller : MonoInstaller
+	{
+		public override void InstallBindings()
+		{
+			Container.Bind<Server>().FromInstance(new Server());
+
+			Container.Bind<GameDataModel>().AsSingle();
+			Container.Bind<PlayerModel>().AsSingle();
+			Container.BindInterfacesAndSelfTo<ServerModel>().AsSingle();
+			Container.Bind<ResourcesModel<ResourcesVO>>().AsSingle();
+
+			Container.Bind<ModelSignal.ResourcesModelResourcesUpdatedSignal>().AsSingle();
+			Container.Bind<ModelSignal.PlayerModelInitializedSignal>().AsSingle();
+
+			Container.Bind<List<IAnalyticsTarget>>().FromInstance(new List<IAnalyticsTarget> { new UnityAnalyticsTarget() });
+			Container.Bind<IAnalyticsManager>().To<RagnaAnalyticsManager>().AsSingle();
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace RagnaCycle
+{
+	/// <summary>
+	/// Why the balances changed; analytics logs it as the event's message.
+	/// </summary>
+	public enum ResourcesReason
+	{
+		UserInitialization,
+		BuildingConstruction
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace RagnaCycle
+{
+	/// <summary>
+	/// One amount per currency, indexed by ResourceType.
+	/// </summary>
+	public class ResourcesVO
+	{
+		public ResourcesVO(IEnumerable<int> amounts)
+		{
+			Resources = new List<int>(amounts);
+			while (Resources.Count < (int)ResourceType.NumberOfResources)
+			{
+				Resources.Add(0);
+			}
+		}
+
+		public List<int> Resources { get; private set; }
+
+		public int Get(ResourceType type)
+		{
+			return Resources[(int)type];
+		}
+	}
+}
