@@ -105,13 +105,23 @@ public static class Program
         throw new ArgumentException(objectName + " has no method " + method);
     }
 
-    /// <summary>Prints an active object, the text it shows, and its active children.</summary>
+    /// <summary>
+    /// Prints an active object, the text it shows, what a screen would show of its state (a UI object's position,
+    /// a faded group, a switched-off component), and its active children.
+    /// </summary>
     private static void Show(Transform transform, string indent)
     {
         if (!transform.gameObject.activeInHierarchy) return;
-        var texts = transform.gameObject.GetComponents<Component>()
-            .Select(c => c.GetType().GetProperty("text")?.GetValue(c) as string).Where(t => t != null);
-        Console.WriteLine(indent + transform.name + string.Concat(texts.Select(t => " \"" + t + "\"")));
+        var states = transform.gameObject.GetComponents<Component>().Select(c => c switch
+        {
+            UnityEngine.UI.Text text => " \"" + text.text + "\"",
+            RectTransform rect when rect.anchoredPosition != Vector2.zero => " at " + rect.anchoredPosition,
+            CanvasGroup group when group.alpha != 1 => " alpha " + group.alpha.ToString("0.##"),
+            UnityEngine.UI.Button button when !button.interactable => " (not interactable)",
+            Behaviour behaviour when !behaviour.enabled => " (" + behaviour.GetType().Name + " off)",
+            _ => ""
+        });
+        Console.WriteLine(indent + transform.name + string.Concat(states));
         foreach (Transform child in transform) Show(child, indent + "  ");
     }
 }

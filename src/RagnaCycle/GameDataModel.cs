@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -13,6 +14,25 @@ namespace RagnaCycle
 			JsonConvert.PopulateObject(Resources.Load<TextAsset>("GameData").text, this);
 		}
 
+		private static Dictionary<string, string> localization = new Dictionary<string, string>();
+
 		public GameConfigs GameConfigs { get; private set; } = new GameConfigs();
+
+		public DataModel<CrateVO> CrateModel { get; private set; } = new DataModel<CrateVO>();
+
+		/// <summary>
+		/// The localization rows: text by key.
+		/// </summary>
+		public Dictionary<string, string> Localization
+		{
+			get { return localization; }
+			private set { localization = value; }
+		}
+
+		public static string Localize(string key)
+		{
+			string text;
+			return key != null && localization.TryGetValue(key, out text) ? text : key;
+		}
 	}
 }

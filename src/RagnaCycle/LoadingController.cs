@@ -18,6 +18,9 @@ namespace RagnaCycle
 		[Inject] private PlayerModel playerModel;
 		[Inject] private ServerModel serverModel;
 		[Inject] private ResourcesModel<ResourcesVO> resourcesModel;
+		[Inject] private HeroModel heroModel;
+		[Inject] private QuestModel questModel;
+		[Inject] private MapModel mapModel;
 		[Inject] private IAnalyticsManager analyticsManager;
 		[Inject] private ModelSignal.PlayerModelInitializedSignal playerModelInitializedSignal;
 
@@ -33,6 +36,9 @@ namespace RagnaCycle
 			JToken player = login["player"];
 			serverModel.Fill(login);
 			playerModel.Fill(player);
+			heroModel.Fill(player["heroes"]);
+			questModel.Fill(player["quests"]);
+			mapModel.Fill(player["map"]);
 			resourcesModel.MaxResources = new ResourcesVO(player["maxResources"].ToObject<int[]>());
 			resourcesModel.SetResources(new ResourcesVO(player["resources"].ToObject<int[]>()), ResourcesReason.UserInitialization);
 			Debug.Log("Logged in as " + playerModel.Name + " (" + playerModel.UserId + "), level " + playerModel.Level.Value);

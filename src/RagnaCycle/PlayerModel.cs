@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using UniRx;
 
@@ -14,11 +15,34 @@ namespace RagnaCycle
 
 		public ReactiveProperty<int> Level { get; private set; } = new ReactiveProperty<int>();
 
+		/// <summary>Server time at which the next shop offer, or the next crate for an ad, is available.</summary>
+		public ReactiveProperty<long> NextShopOfferAvailability { get; private set; } = new ReactiveProperty<long>();
+
+		public ReactiveProperty<long> NextAdsCrateAvailability { get; private set; } = new ReactiveProperty<long>();
+
+		/// <summary>Ids of the buildings and structures unlocked since the player last looked.</summary>
+		public List<int> NewBuidingIdList { get; private set; } = new List<int>();
+
+		public List<int> NewStructureIdList { get; private set; } = new List<int>();
+
+		public ReactiveProperty<bool> IsNewBuilding { get; private set; } = new ReactiveProperty<bool>();
+
+		public ReactiveProperty<bool> IsNewStructure { get; private set; } = new ReactiveProperty<bool>();
+
+		public ReactiveProperty<bool> HasPendingBattleReports { get; private set; } = new ReactiveProperty<bool>();
+
 		public void Fill(JToken player)
 		{
 			UserId = (string)player["userId"];
 			Name = (string)player["name"];
 			Level.Value = (int)player["level"];
+			NextShopOfferAvailability.Value = (long)player["nextShopOffer"];
+			NextAdsCrateAvailability.Value = (long)player["nextAdsCrate"];
+			NewBuidingIdList = player["newBuildingIds"].ToObject<List<int>>();
+			NewStructureIdList = player["newStructureIds"].ToObject<List<int>>();
+			IsNewBuilding.Value = NewBuidingIdList.Count > 0;
+			IsNewStructure.Value = NewStructureIdList.Count > 0;
+			HasPendingBattleReports.Value = (int)player["pendingBattleReports"] > 0;
 		}
 	}
 }

@@ -19,6 +19,10 @@ namespace RagnaCycle
 			Container.Bind<PlayerModel>().AsSingle();
 			Container.BindInterfacesAndSelfTo<ServerModel>().AsSingle();
 			Container.Bind<ResourcesModel<ResourcesVO>>().AsSingle();
+			Container.Bind<HeroModel>().AsSingle();
+			Container.Bind<QuestModel>().AsSingle();
+			Container.Bind<MapModel>().AsSingle();
+			Container.Bind<GameManager>().AsSingle();
 
 			Container.Bind<ModelSignal.ResourcesModelResourcesUpdatedSignal>().AsSingle();
 			Container.Bind<ModelSignal.PlayerModelInitializedSignal>().AsSingle();

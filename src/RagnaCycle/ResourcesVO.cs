@@ -7,9 +7,9 @@ namespace RagnaCycle
 	/// </summary>
 	public class ResourcesVO
 	{
-		public ResourcesVO(IEnumerable<int> amounts)
+		public ResourcesVO(IEnumerable<int> resources)
 		{
-			Resources = new List<int>(amounts);
+			Resources = new List<int>(resources);
 			while (Resources.Count < (int)ResourceType.NumberOfResources)
 			{
 				Resources.Add(0);

@@ -58,13 +58,13 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        private readonly Func<float, Action<float>> setup;
+        private readonly Func<Action<float>> setup;
         private readonly float duration;
         private readonly UnityEngine.Object target;
         private Action<float> apply;
 
         /// <summary>setup takes the start values and returns what sets the target at a progress from 0 to 1.</summary>
-        internal Tweener(UnityEngine.Object target, float duration, Func<float, Action<float>> setup)
+        internal Tweener(UnityEngine.Object target, float duration, Func<Action<float>> setup)
         {
             this.target = target;
             this.duration = duration;
@@ -73,7 +73,7 @@ namespace DG.Tweening
 
         internal bool TargetGone => !ReferenceEquals(target, null) && !target;
         public override float Duration() => duration;
-        internal override void Begin() => apply = setup(0);
+        internal override void Begin() => apply = setup();
         internal override void Goto(float position) => apply(duration > 0 ? position / duration : 1);
 
         internal override void Rewind()
@@ -126,10 +126,10 @@ namespace DG.Tweening
         public static Sequence Sequence() => Add(new Sequence());
 
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) =>
-            Add(new Tweener(null, duration, _ => { var from = getter(); return t => setter((int)Math.Round(from + (endValue - from) * t)); }));
+            Add(new Tweener(null, duration, () => { var from = getter(); return t => setter((int)Math.Round(from + (endValue - from) * t)); }));
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            Add(new Tweener(null, duration, _ => { var from = getter(); return t => setter(from + (endValue - from) * t); }));
+            Add(new Tweener(null, duration, () => { var from = getter(); return t => setter(from + (endValue - from) * t); }));
 
         internal static T Add<T>(T tween) where T : Tween
         {

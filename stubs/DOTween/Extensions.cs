@@ -73,8 +73,18 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration) =>
+            DOTween.Add(new Tweener(target, duration, () => { var from = target.alpha; return t => target.alpha = Mathf.Lerp(from, endValue, t); }));
+
+        public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration) =>
+            DOTween.Add(new Tweener(target, duration, () =>
+            {
+                var from = target.anchoredPosition.x;
+                return t => target.anchoredPosition = new Vector2(Mathf.Lerp(from, endValue, t), target.anchoredPosition.y);
+            }));
+
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
-            DOTween.Add(new Tweener(target, duration, _ =>
+            DOTween.Add(new Tweener(target, duration, () =>
             {
                 var from = target.eulerAngles;
                 return t => target.eulerAngles = new Vector3(Mathf.LerpAngle(from.x, endValue.x, t),

@@ -22,6 +22,9 @@ namespace GameServer
             var debug = Environment.GetEnvironmentVariable("GAME_SERVER_DEBUG");
             if (debug != null) settings["debug"] = bool.Parse(debug);
             player = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(settingsPath), (string)settings["seed"])));
+            // The seed gives the availabilities as delays from the server's start.
+            player["nextShopOffer"] = Now + (long)player["nextShopOfferIn"];
+            player["nextAdsCrate"] = Now + (long)player["nextAdsCrateIn"];
         }
 
         public bool IsDebug => (bool)settings["debug"];

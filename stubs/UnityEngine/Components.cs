@@ -56,3 +56,12 @@ namespace UnityEngine
         public static string deviceUniqueIdentifier => System.Environment.MachineName.ToLowerInvariant();
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>The alpha of a group of UI elements.</summary>
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1;
+    }
+}

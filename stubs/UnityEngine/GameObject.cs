@@ -18,9 +18,11 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, new Transform()) { }
 
-        public GameObject(string name, params Type[] components) : this(name)
+        /// <summary>With RectTransform among the types, it is the object's transform, as for a UI object.</summary>
+        public GameObject(string name, params Type[] components)
+            : this(name, components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform())
         {
-            foreach (var type in components) AddComponent(type);
+            foreach (var type in components.Where(t => t != typeof(RectTransform))) AddComponent(type);
         }
 
         internal GameObject(string name, Transform transform)
@@ -84,8 +86,9 @@ namespace UnityEngine
         /// <summary>An active object by name, or by a path of names from a root ("Root/Child").</summary>
         public static GameObject Find(string name)
         {
+            if (!name.Contains('/')) return Engine.objects.FirstOrDefault(o => o && o.activeInHierarchy && o.name == name);
             var path = name.TrimStart('/').Split('/');
-            foreach (var go in Engine.objects.Where(o => o && o.activeInHierarchy && o.name == path[0]))
+            foreach (var go in Engine.objects.Where(o => o && o.activeInHierarchy && o.transform.parent == null && o.name == path[0]))
             {
                 var found = path.Length == 1 ? go.transform : go.transform.Find(string.Join("/", path.Skip(1)));
                 if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;

@@ -25,6 +25,7 @@ namespace Zenject
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private readonly DiContainer parent;
         private readonly Dictionary<(Type, object), List<Binding>> bindings = new Dictionary<(Type, object), List<Binding>>();
+        private readonly HashSet<object> injected = new HashSet<object>(ReferenceEqualityComparer.Instance);
 
         public DiContainer(DiContainer parent = null)
         {
@@ -69,9 +70,14 @@ namespace Zenject
             throw new ZenjectException("Unable to resolve " + type.Name + (id == null ? "" : " with id " + id));
         }
 
+        /// <summary>An instance is injected before it is first handed out.</summary>
         private object Get(Binding binding)
         {
-            if (binding.instance != null) return binding.instance;
+            if (binding.instance != null)
+            {
+                Inject(binding.instance);
+                return binding.instance;
+            }
             var created = Instantiate(binding.concrete);
             if (binding.single) binding.instance = created;
             return created;
@@ -96,9 +102,10 @@ namespace Zenject
             return Resolve(parameter.ParameterType, inject?.Id, (inject?.Optional ?? false) || parameter.HasDefaultValue);
         }
 
-        /// <summary>Fills the [Inject] fields, from the base class down, then calls the [Inject] methods.</summary>
+        /// <summary>Fills the [Inject] fields, from the base class down, then calls the [Inject] methods; once an object.</summary>
         public void Inject(object target)
         {
+            if (!injected.Add(target)) return;
             var types = new List<Type>();
             for (var type = target.GetType(); type != null && type != typeof(object); type = type.BaseType) types.Insert(0, type);
             foreach (var field in types.SelectMany(t => t.GetFields(Members)))

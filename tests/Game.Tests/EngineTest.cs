@@ -29,6 +29,11 @@ public abstract class EngineTest : IDisposable
 
     protected static T Resolve<T>() => ProjectContext.Instance.Container.Resolve<T>();
 
+    /// <summary>From the running scene's container.</summary>
+    protected static T ResolveInScene<T>() => UnityEngine.Object.FindObjectOfType<SceneContext>().Container.Resolve<T>();
+
+    protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
     /// <summary>A GameObject with one component, whose fields are set before its Awake, as a scene would.</summary>
     protected static T Make<T>(string name, params (string field, object value)[] fields) where T : Component
     {

@@ -1,0 +1,19 @@
+using Zenject;
+
+namespace RagnaCycle.UISignal
+{
+	/// <summary>Opens the shop.</summary>
+	public class ShowShopSignal : Signal<bool, ShowShopSignal> { }
+
+	/// <summary>The quests changed.</summary>
+	public class QuestsChangedSignal : Signal<QuestsChangedSignal> { }
+
+	/// <summary>The tab badges must be checked again.</summary>
+	public class UpdateNotification : Signal<UpdateNotification> { }
+
+	/// <summary>A tab of the main screen was selected.</summary>
+	public class SelectTabSignal : Signal<Ref<TabName>, SelectTabSignal> { }
+
+	/// <summary>Shows or hides the HUD.</summary>
+	public class SetHUDEnabledSignal : Signal<Ref<bool>, SetHUDEnabledSignal> { }
+}
