@@ -28,7 +28,7 @@ public static class Program
             Console.WriteLine("> " + line);
             try
             {
-                Execute(line.Trim().Split(' '));
+                Execute(line.Trim());
             }
             catch (Exception e)
             {
@@ -39,8 +39,10 @@ public static class Program
 
     private static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    private static void Execute(string[] words)
+    /// <summary>Runs one input line.</summary>
+    public static void Execute(string line)
     {
+        var words = line.Split(' ');
         switch (words[0])
         {
             case "wait":
@@ -116,6 +118,8 @@ public static class Program
         {
             UnityEngine.UI.Text text => " \"" + text.text + "\"",
             RectTransform rect when rect.anchoredPosition != Vector2.zero => " at " + rect.anchoredPosition,
+            Transform t when !(t is RectTransform) && t.localPosition != Vector3.zero => " at " + t.position,
+            RagnaCycle.BuildingAnimationShader shader when shader.RedAmount > 0 => " (red)",
             CanvasGroup group when group.alpha != 1 => " alpha " + group.alpha.ToString("0.##"),
             UnityEngine.UI.Button button when !button.interactable => " (not interactable)",
             Behaviour behaviour when !behaviour.enabled => " (" + behaviour.GetType().Name + " off)",

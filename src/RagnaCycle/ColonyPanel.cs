@@ -193,7 +193,7 @@ namespace RagnaCycle
 
             //When a context menu option is clicked
             contextMenu.OnInfoClick = ShowBuildingInfo;
-            // Dispose clears every callback except OnHeroClick, so that one keeps a reference to
+            // Dispose clears every callback, OnHeroClick included, so none keeps a reference to
             // this panel.
             contextMenu.OnHeroClick = ShowHeroInfo;
             contextMenu.OnDestroyClick = ShowDestroyBuilding;
@@ -219,6 +219,7 @@ namespace RagnaCycle
 
             //When a context menu option is clicked
             contextMenu.OnInfoClick = null;
+            contextMenu.OnHeroClick = null;
             contextMenu.OnDestroyClick = null;
             contextMenu.OnCancelledConstructionClick = null;
             contextMenu.OnValidatedConstructionClick = null;
@@ -745,12 +746,13 @@ namespace RagnaCycle
 
         void OnSlotCreated(SlotVO slotVO)
         {
-            // tempSlot is never cleared here, so every later slot creation calls RemoveSlot on the
-            // same placeholder again.
+            // tempSlot is cleared once removed, so a later slot creation does not remove the same
+            // placeholder again.
             if (tempSlot != null)
             {
                 Debug.Log("remove temp slot");
                 mapView.RemoveSlot(tempSlot);
+                tempSlot = null;
             }
 
             BuildingSlot slot = mapView.GetSlot(slotVO);

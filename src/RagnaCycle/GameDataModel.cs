@@ -20,6 +20,15 @@ namespace RagnaCycle
 
 		public DataModel<CrateVO> CrateModel { get; private set; } = new DataModel<CrateVO>();
 
+		public DataModel<BuildingTemplateVO> BuildingModel { get; private set; } = new DataModel<BuildingTemplateVO>();
+
+		public DataModel<LeagueVO> LeagueModel { get; private set; } = new DataModel<LeagueVO>();
+
+		public DataModel<AssetVO> AssetModel { get; private set; } = new DataModel<AssetVO>();
+
+		/// <summary>The tutorial's steps, in order.</summary>
+		public List<string> TutorialSteps { get; private set; } = new List<string>();
+
 		/// <summary>
 		/// The localization rows: text by key.
 		/// </summary>

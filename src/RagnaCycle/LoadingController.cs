@@ -21,12 +21,17 @@ namespace RagnaCycle
 		[Inject] private HeroModel heroModel;
 		[Inject] private QuestModel questModel;
 		[Inject] private MapModel mapModel;
+		[Inject] private TutorialManager tutorialManager;
 		[Inject] private IAnalyticsManager analyticsManager;
 		[Inject] private ModelSignal.PlayerModelInitializedSignal playerModelInitializedSignal;
 
 		private void Start()
 		{
-			JObject login = server.Request("Login", new JObject { ["device"] = SystemInfo.deviceUniqueIdentifier });
+			server.Request("Login", new JObject { ["device"] = SystemInfo.deviceUniqueIdentifier }, OnLogin);
+		}
+
+		private void OnLogin(JObject login)
+		{
 			if (!(bool)login["success"])
 			{
 				Debug.LogError("Login failed: " + login["error"]);
@@ -39,6 +44,7 @@ namespace RagnaCycle
 			heroModel.Fill(player["heroes"]);
 			questModel.Fill(player["quests"]);
 			mapModel.Fill(player["map"]);
+			tutorialManager.Step = (int)player["tutorialStep"];
 			resourcesModel.MaxResources = new ResourcesVO(player["maxResources"].ToObject<int[]>());
 			resourcesModel.SetResources(new ResourcesVO(player["resources"].ToObject<int[]>()), ResourcesReason.UserInitialization);
 			Debug.Log("Logged in as " + playerModel.Name + " (" + playerModel.UserId + "), level " + playerModel.Level.Value);

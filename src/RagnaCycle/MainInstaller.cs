@@ -4,12 +4,18 @@ using Zenject;
 namespace RagnaCycle
 {
 	/// <summary>
-	/// The bindings of the Main scene: its views, and the UI signals that live as long as the scene.
+	/// The bindings of the Main scene: its views and commands, and the signals that live as long as the scene.
 	/// </summary>
 	public class MainInstaller : MonoInstaller
 	{
 		[SerializeField] private GameHudMediator gameHudMediator;
+		[SerializeField] private ColonyPanel colonyPanel;
 		[SerializeField] private MapView mapView;
+		[SerializeField] private CameraController colonyCamera;
+		[SerializeField] private ContextMenu contextMenu;
+		[SerializeField] private PopupManager popupManager;
+		[SerializeField] private DestroyBuildingSmallContent destroyBuildingSmallContent;
+		[SerializeField] private PatrolMinionManager patrolMinionManager;
 
 		public override void InstallBindings()
 		{
@@ -18,13 +24,37 @@ namespace RagnaCycle
 			Container.Bind<UISignal.UpdateNotification>().AsSingle();
 			Container.Bind<UISignal.SelectTabSignal>().AsSingle();
 			Container.Bind<UISignal.SetHUDEnabledSignal>().AsSingle();
+			Container.Bind<UISignal.BlockScreenSignal>().AsSingle();
+			Container.Bind<UISignal.ContextMenuOnClickSignal>().AsSingle();
 			Container.Bind<MapSignal.TombestoneUpdateSignal>().AsSingle();
+			Container.Bind<MapSignal.MapReadySignal>().AsSingle();
+			Container.Bind<MapSignal.BuildingSlotSelectedSignal>().AsSingle();
+			Container.Bind<MapSignal.ConstructBuildingSignal>().AsSingle();
 
 			Container.Bind<GameHudMediator>().FromInstance(gameHudMediator);
-			Container.Bind<MapView>().FromInstance(mapView);
+			// The panel is initialized before the map, so it hears the map's ready signal.
+			Container.BindInterfacesAndSelfTo<ColonyPanel>().FromInstance(colonyPanel);
+			Container.BindInterfacesAndSelfTo<MapView>().FromInstance(mapView);
+			Container.Bind<CameraController>().WithId(TabCamera.Colony).FromInstance(colonyCamera);
+			Container.Bind<ContextMenu>().FromInstance(contextMenu);
+			Container.Bind<PopupManager>().FromInstance(popupManager);
+			Container.Bind<DestroyBuildingSmallContent>().FromInstance(destroyBuildingSmallContent);
+			Container.Bind<PatrolMinionManager>().FromInstance(patrolMinionManager);
+
+			Container.Bind<AddBuildingCommand>().AsSingle();
+			Container.Bind<MoveBuildingCommand>().AsSingle();
+			Container.Bind<RemoveBuildingCommand>().AsSingle();
+			Container.Bind<WatchLandingCommand>().AsSingle();
+			Container.Bind<ShowDestroyBuildingSmallContentCommand>().AsSingle();
+			Container.Bind<ShowTestYourDefensesSmallContentCommand>().AsSingle();
+			Container.Bind<ShowColonyBuildingInfoPanelContentCommand>().AsSingle();
+			Container.Bind<ShowAssignHeroPanelCommand>().AsSingle();
+			Container.Bind<ShowBuildingListPopupCommand>().AsSingle();
+			Container.Bind<ShowConvertResourcesSmallCommand>().AsSingle();
 
 			var selectTabSignal = Container.Resolve<UISignal.SelectTabSignal>();
 			selectTabSignal += gameHudMediator.OnTabSelected;
+			selectTabSignal += colonyPanel.OnSelectTab;
 			var setHUDEnabledSignal = Container.Resolve<UISignal.SetHUDEnabledSignal>();
 			setHUDEnabledSignal += gameHudMediator.OnSetHUDEnabled;
 		}

@@ -13,3 +13,9 @@ namespace RagnaCycle.ModelSignal
 	/// </summary>
 	public class PlayerModelInitializedSignal : Signal<PlayerModelInitializedSignal> { }
 }
+
+namespace RagnaCycle.ModelSignal
+{
+	/// <summary>A slot was added to the map model.</summary>
+	public class MapModelSlotCreateSlotSignal : Signal<SlotVO, MapModelSlotCreateSlotSignal> { }
+}

@@ -31,6 +31,14 @@ namespace RagnaCycle
 
 		public ReactiveProperty<bool> HasPendingBattleReports { get; private set; } = new ReactiveProperty<bool>();
 
+		/// <summary>Whether the colony's first landing sequence is still to be shown.</summary>
+		public bool MustWatchLanding { get; set; }
+
+		public int CurrentLeague { get; private set; }
+
+		/// <summary>Server time at which the colony's shield against attacks ends.</summary>
+		public int ShieldEndTime { get; private set; }
+
 		public void Fill(JToken player)
 		{
 			UserId = (string)player["userId"];
@@ -43,6 +51,9 @@ namespace RagnaCycle
 			IsNewBuilding.Value = NewBuidingIdList.Count > 0;
 			IsNewStructure.Value = NewStructureIdList.Count > 0;
 			HasPendingBattleReports.Value = (int)player["pendingBattleReports"] > 0;
+			MustWatchLanding = (bool)player["mustWatchLanding"];
+			CurrentLeague = (int)player["league"];
+			ShieldEndTime = (int)(long)player["shieldEnd"];
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GameServer;
+using UnityEngine;
 using Zendenor;
 using Zenject;
 
@@ -11,9 +12,15 @@ namespace RagnaCycle
 	/// </summary>
 	public class ProjectInstaller : MonoInstaller
 	{
+		[SerializeField] private AssetResources assetResources;
+		[SerializeField] private AudioManager audioManager;
+
 		public override void InstallBindings()
 		{
 			Container.Bind<Server>().FromInstance(new Server());
+			Container.Bind<AssetResources>().FromInstance(assetResources);
+			Container.Bind<AudioManager>().FromInstance(audioManager);
+			Container.Bind<GlobalResourcesManager>().AsSingle();
 
 			Container.Bind<GameDataModel>().AsSingle();
 			Container.Bind<PlayerModel>().AsSingle();
@@ -23,9 +30,15 @@ namespace RagnaCycle
 			Container.Bind<QuestModel>().AsSingle();
 			Container.Bind<MapModel>().AsSingle();
 			Container.Bind<GameManager>().AsSingle();
+			Container.Bind<BattleModel>().AsSingle();
+			Container.Bind<TutorialManager>().AsSingle();
 
 			Container.Bind<ModelSignal.ResourcesModelResourcesUpdatedSignal>().AsSingle();
 			Container.Bind<ModelSignal.PlayerModelInitializedSignal>().AsSingle();
+			Container.Bind<ModelSignal.MapModelSlotCreateSlotSignal>().AsSingle();
+			Container.Bind<TutorialSignal.ColonyIntroOverSignal>().AsSingle();
+			Container.Bind<TutorialSignal.MainMenuReadySignal>().AsSingle();
+			Container.Bind<TutorialSignal.OnValidateTurretConstruction>().AsSingle();
 
 			Container.Bind<List<IAnalyticsTarget>>().FromInstance(new List<IAnalyticsTarget> { new UnityAnalyticsTarget() });
 			Container.Bind<IAnalyticsManager>().To<RagnaAnalyticsManager>().AsSingle();

@@ -17,3 +17,12 @@ namespace RagnaCycle.UISignal
 	/// <summary>Shows or hides the HUD.</summary>
 	public class SetHUDEnabledSignal : Signal<Ref<bool>, SetHUDEnabledSignal> { }
 }
+
+namespace RagnaCycle.UISignal
+{
+	/// <summary>Blocks or frees the player's input on the screen.</summary>
+	public class BlockScreenSignal : Signal<bool, BlockScreenSignal> { }
+
+	/// <summary>A button of the context menu was clicked.</summary>
+	public class ContextMenuOnClickSignal : Signal<ContextMenuOnClickSignal> { }
+}

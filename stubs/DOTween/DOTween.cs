@@ -8,6 +8,9 @@ namespace DG.Tweening
 {
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
+    /// <summary>Unset is DOTween's default, OutQuad.</summary>
+    public enum Ease { Unset, OutQuad, InOutQuad }
+
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
@@ -16,6 +19,7 @@ namespace DG.Tweening
         internal float delay, elapsed;
         internal bool playing = true, complete, killed, started;
         internal Sequence owner;
+        internal Ease ease;
         internal Action onStart, onComplete;
 
         /// <summary>The duration, without the delay.</summary>
@@ -74,7 +78,16 @@ namespace DG.Tweening
         internal bool TargetGone => !ReferenceEquals(target, null) && !target;
         public override float Duration() => duration;
         internal override void Begin() => apply = setup();
-        internal override void Goto(float position) => apply(duration > 0 ? position / duration : 1);
+        internal override void Goto(float position) => apply(Eased(duration > 0 ? position / duration : 1));
+
+        private float Eased(float t)
+        {
+            switch (ease)
+            {
+                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
+                default: return 1 - (1 - t) * (1 - t);
+            }
+        }
 
         internal override void Rewind()
         {

@@ -24,6 +24,12 @@ namespace DG.Tweening
             return t;
         }
 
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        {
+            t.ease = ease;
+            return t;
+        }
+
         public static T OnStart<T>(this T t, System.Action action) where T : Tween
         {
             t.onStart = action;
@@ -73,6 +79,22 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        private static Tweener To(Transform target, float duration, System.Func<Vector3> from, System.Action<Vector3> set, Vector3 endValue) =>
+            DOTween.Add(new Tweener(target, duration, () => { var start = from(); return t => set(Vector3.Lerp(start, endValue, t)); }));
+
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
+            To(target, duration, () => target.position, v => target.position = v, endValue);
+
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) =>
+            DOTween.Add(new Tweener(target, duration, () =>
+            {
+                var from = target.localPosition;
+                return t => target.localPosition = new Vector3(from.x, Mathf.Lerp(from.y, endValue, t), from.z);
+            }));
+
+        public static Tweener DOScale(this Transform target, float endValue, float duration) =>
+            To(target, duration, () => target.localScale, v => target.localScale = v, Vector3.one * endValue);
+
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration) =>
             DOTween.Add(new Tweener(target, duration, () => { var from = target.alpha; return t => target.alpha = Mathf.Lerp(from, endValue, t); }));
 

@@ -65,3 +65,111 @@ namespace UnityEngine
         public float alpha { get; set; } = 1;
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>Plays and stops; nothing is drawn.</summary>
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+    }
+
+    /// <summary>Layer names and their numbers: Unity's built-in ones, then each new name the next free number.</summary>
+    public static class LayerMask
+    {
+        private static readonly System.Collections.Generic.List<string> names =
+            new System.Collections.Generic.List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (!names.Contains(layerName)) names.Add(layerName);
+            return names.IndexOf(layerName);
+        }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T { name = typeof(T).Name };
+    }
+
+    public class AudioClip : Object
+    {
+        /// <summary>The stand-in's own way to make a clip: a named one, with no sound data.</summary>
+        public AudioClip(string name) { this.name = name; }
+    }
+
+    /// <summary>Prints what it plays and at which volume.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1;
+        public bool loop { get; set; }
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+            Debug.Log("[audio] " + name + " plays " + clip?.name + (loop ? " (loop)" : "") + " at volume " + volume.ToString("0.##"));
+        }
+
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1) =>
+            Debug.Log("[audio] " + name + " plays " + oneShot.name + " at volume " + (volume * volumeScale).ToString("0.##"));
+
+        public void Stop()
+        {
+            if (isPlaying) Debug.Log("[audio] " + name + " stops " + clip?.name);
+            isPlaying = false;
+        }
+
+        public void Pause()
+        {
+            Debug.Log("[audio] " + name + " pauses");
+            isPlaying = false;
+        }
+
+        public void UnPause()
+        {
+            Debug.Log("[audio] " + name + " resumes");
+            isPlaying = true;
+        }
+    }
+}
+
+namespace UnityEngine.AI
+{
+    /// <summary>The walkable surface of a level: building it records when it was built.</summary>
+    public class NavMeshSurface : Behaviour
+    {
+        public int buildCount { get; private set; }
+
+        public void BuildNavMesh()
+        {
+            buildCount++;
+            Debug.Log("[navmesh] built for " + name);
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : Behaviour
+    {
+        public static EventSystem current { get; set; }
+
+        /// <summary>Nothing is drawn here, so the pointer is never over a UI element.</summary>
+        public bool IsPointerOverGameObject() => false;
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>A portrait phone's screen.</summary>
+    public static class Screen
+    {
+        public static int width => 1080;
+        public static int height => 1920;
+    }
+}

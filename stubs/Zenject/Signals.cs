@@ -48,3 +48,24 @@ namespace Zenject
         public static TDerived operator -(Signal<T1, T2, T3, T4, TDerived> s, Action<T1, T2, T3, T4> h) { s.Remove(h); return (TDerived)s; }
     }
 }
+
+namespace Zenject
+{
+    public abstract class Command
+    {
+        public void Fire() => Execute();
+        protected abstract void Execute();
+    }
+
+    public abstract class Command<T1>
+    {
+        public void Fire(T1 a) => Execute(a);
+        protected abstract void Execute(T1 a);
+    }
+
+    public abstract class Command<T1, T2, T3>
+    {
+        public void Fire(T1 a, T2 b, T3 c) => Execute(a, b, c);
+        protected abstract void Execute(T1 a, T2 b, T3 c);
+    }
+}

@@ -17,8 +17,8 @@ public class AnalyticsTests : EngineTest
     [Fact]
     public void ABuildingPurchaseLogsTheSpendWithLevelAndBalances()
     {
-        // The seed: level 3, balances 50 bucks, 1200 iron, 800 coins.
-        Change(ResourcesReason.BuildingConstruction, 7, false, 50, 0, 1100, 800);
+        // The seed: level 3, balances 100 bucks, 1200 iron, 800 coins.
+        Change(ResourcesReason.BuildingConstruction, 7, false, 100, 0, 1100, 800);
 
         var (name, data) = Assert.Single(Events());
         Assert.Equal("SC1_Spent", name);
@@ -28,19 +28,19 @@ public class AnalyticsTests : EngineTest
         Assert.Equal(3, data["CurrentLevel"]);
         Assert.Equal(1100, data["CurrentSC1Amount"]);
         Assert.Equal(800, data["CurrentSC2Amount"]);
-        Assert.Equal(50, data["CurrentHCAmount"]);
+        Assert.Equal(100, data["CurrentHCAmount"]);
     }
 
     [Fact]
     public void EachChangedCurrencyLogsReceivedOrSpentBySign()
     {
-        Change(ResourcesReason.BuildingConstruction, 1, false, 40, 9, 1300, 700);
+        Change(ResourcesReason.BuildingConstruction, 1, false, 90, 9, 1300, 700);
         Assert.Equal(new[] { "HC_Spent", "SC1_Received", "SC2_Spent" }, Events().Select(e => e.name));
         Assert.Equal(new object[] { -10, 100, -100 }, Events().Select(e => e.data["Value"]));
 
         Analytics.Calls.Clear();
-        Change(ResourcesReason.BuildingConstruction, 1, true, 30, 9, 1300, 700);
-        Change(ResourcesReason.BuildingConstruction, 1, false, 45, 9, 1300, 700);
+        Change(ResourcesReason.BuildingConstruction, 1, true, 80, 9, 1300, 700);
+        Change(ResourcesReason.BuildingConstruction, 1, false, 95, 9, 1300, 700);
         Assert.Equal(new[] { "HC_Spent_First", "HC_Received" }, Events().Select(e => e.name));
     }
 

@@ -67,11 +67,11 @@ public class BehavioursTests : EngineTest
             ("startRotation", new Vector3(0, 0, 30)), ("endRotation", new Vector3(0, 0, 330)));
 
         Engine.Run(0.5f, 0.1f);
-        Assert.Equal(15, blade.eulerAngles.z, 1);
+        Assert.Equal(22.5, blade.eulerAngles.z, 1);
         Engine.Run(1.5f, 0.1f);
         Assert.Equal(0, Mathf.DeltaAngle(0, blade.eulerAngles.z), 1);
         Engine.Run(0.5f, 0.1f);
-        Assert.Equal(15, blade.eulerAngles.z, 1);
+        Assert.Equal(22.5, blade.eulerAngles.z, 1);
 
         // Second swing ends: back to the start, paused for two seconds, then swinging again.
         Engine.Run(1.6f, 0.1f);
@@ -99,7 +99,7 @@ public class BehavioursTests : EngineTest
         Assert.Equal(0, blade.eulerAngles.z, 3);
         boomerang.Activate();
         Engine.Run(0.5f, 0.1f);
-        Assert.Equal(15, blade.eulerAngles.z, 1);
+        Assert.Equal(22.5, blade.eulerAngles.z, 1);
     }
 
     [Fact]

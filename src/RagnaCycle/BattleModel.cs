@@ -1,0 +1,12 @@
+namespace RagnaCycle
+{
+	/// <summary>
+	/// The battle the player asked for: a campaign mission (-1: none) or a revenge on a report (null: none).
+	/// </summary>
+	public class BattleModel
+	{
+		public int RequestedPVE { get; set; } = -1;
+
+		public string RevengeReportId { get; set; }
+	}
+}
