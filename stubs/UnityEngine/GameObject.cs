@@ -83,12 +83,13 @@ namespace UnityEngine
             foreach (var child in transform.children) Collect(child, includeInactive, found);
         }
 
-        /// <summary>An active object by name, or by a path of names from a root ("Root/Child").</summary>
+        /// <summary>An active object by name, or by a path of names ("Parent/Child"; "/Root/Child" from a root).</summary>
         public static GameObject Find(string name)
         {
             if (!name.Contains('/')) return Engine.objects.FirstOrDefault(o => o && o.activeInHierarchy && o.name == name);
             var path = name.TrimStart('/').Split('/');
-            foreach (var go in Engine.objects.Where(o => o && o.activeInHierarchy && o.transform.parent == null && o.name == path[0]))
+            var rootOnly = name.StartsWith("/");
+            foreach (var go in Engine.objects.Where(o => o && o.activeInHierarchy && (!rootOnly || o.transform.parent == null) && o.name == path[0]))
             {
                 var found = path.Length == 1 ? go.transform : go.transform.Find(string.Join("/", path.Skip(1)));
                 if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;

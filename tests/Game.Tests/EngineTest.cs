@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Zenject;
@@ -32,7 +33,26 @@ public abstract class EngineTest : IDisposable
     /// <summary>From the running scene's container.</summary>
     protected static T ResolveInScene<T>() => UnityEngine.Object.FindObjectOfType<SceneContext>().Container.Resolve<T>();
 
-    protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    /// <summary>The component of the scene's object of that name, active or not.</summary>
+    protected static T Find<T>(string name) where T : Component =>
+        SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<T>(true)).First(c => c.name == name);
+
+    /// <summary>Input lines, as the host reads them.</summary>
+    protected static void Play(params string[] lines)
+    {
+        foreach (var line in lines) Program.Execute(line);
+    }
+
+    /// <summary>What the lines print.</summary>
+    protected static string Output(params string[] lines)
+    {
+        var output = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        try { Play(lines); }
+        finally { System.Console.SetOut(console); }
+        return output.ToString();
+    }
 
     /// <summary>A GameObject with one component, whose fields are set before its Awake, as a scene would.</summary>
     protected static T Make<T>(string name, params (string field, object value)[] fields) where T : Component
