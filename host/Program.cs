@@ -1,6 +1,6 @@
 // The start: plays Unity's part and no more. It registers one builder a scene, creates the project context,
 // loads the scene named on the command line, then runs frames and reads input lines from stdin:
-//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | key NAME | send OBJECT METHOD [ARG] | show
+//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | key NAME | send OBJECT METHOD [ARG] | console LINE | show
 using System;
 using System.Globalization;
 using System.Linq;
@@ -63,6 +63,11 @@ public static class Program
                 break;
             case "send":
                 Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
+                Engine.Step(Frame);
+                break;
+            case "console":
+                if (Opencoding.Console.DebugConsole.Open()) Opencoding.Console.DebugConsole.Execute(string.Join(" ", words.Skip(1)));
+                else Console.WriteLine("The console stays shut");
                 Engine.Step(Frame);
                 break;
             case "show":

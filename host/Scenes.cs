@@ -22,19 +22,22 @@ public static class Scenes
         go.SetActive(false);
         var context = go.AddComponent<ProjectContext>();
         var assets = ScriptableObject.CreateInstance<AssetResources>();
-        assets.buildingSelectionIndicator = Prefab("BuildingSelection").AddComponent<BuildingSelection>();
+        assets.buildingSelectionIndicator = Prefab("BuildingSelection", go => go.AddComponent<BuildingSelection>());
+        assets.fpsCounter = Prefab("FPSCounter", go => go, true);
+        assets.recordingTool = Prefab("RecordingTool", go => go.AddComponent<RecordingTool>());
         context.installers.Add(go.AddComponent<ProjectInstaller>().SetField("assetResources", assets).SetField("audioManager", Audio(go.transform)));
         Buildings();
         go.SetActive(true);
     }
 
-    /// <summary>A prefab asset: built inactive, then taken out of the scene.</summary>
-    private static GameObject Prefab(string name, bool ui = false)
+    /// <summary>A prefab asset: built inactive, then taken out of the scene; returns the component built.</summary>
+    private static T Prefab<T>(string name, System.Func<GameObject, T> build, bool ui = false)
     {
         var go = Object(name, null, ui);
         go.SetActive(false);
+        var built = build(go);
         Engine.MakePrefab(go);
-        return go;
+        return built;
     }
 
     private static AudioManager Audio(Transform parent)
@@ -49,16 +52,18 @@ public static class Scenes
     {
         foreach (var name in new[] { "HQ", "Wall", "Barracks", "Turret" })
         {
-            var building = Prefab(name);
-            building.AddComponent<BuildingAI>().animationShader = building.AddComponent<BuildingAnimationShader>();
-            Object("Clickable", building.transform).layer = LayerMask.NameToLayer("ClickableObject");
-            if (name == "HQ")
+            Engine.AddResource("Prefabs/Buildings/" + name, Prefab(name, building =>
             {
-                var rocket = Object("Rocket", building.transform);
-                rocket.transform.localPosition = new Vector3(0, 2.234f, 0);
-                Add<ParticleSystem>("Flames", rocket.transform);
-            }
-            Engine.AddResource("Prefabs/Buildings/" + name, building);
+                building.AddComponent<BuildingAI>().animationShader = building.AddComponent<BuildingAnimationShader>();
+                Object("Clickable", building.transform).layer = LayerMask.NameToLayer("ClickableObject");
+                if (name == "HQ")
+                {
+                    var rocket = Object("Rocket", building.transform);
+                    rocket.transform.localPosition = new Vector3(0, 2.234f, 0);
+                    Add<ParticleSystem>("Flames", rocket.transform);
+                }
+                return building;
+            }));
         }
     }
 
@@ -96,11 +101,11 @@ public static class Scenes
         var camera = Add<CameraController>("ColonyCamera");
         camera.transform.position = new Vector3(0, 20, 28);
         camera.SetField("cameraShake", camera.gameObject.AddComponent<CameraShake>().SetField("camTransform", camera.transform));
-        var minions = Add<PatrolMinionManager>("PatrolMinionManager").SetField("minionPrefab", Prefab("Minion").AddComponent<PatrolMinion>());
+        var minions = Add<PatrolMinionManager>("PatrolMinionManager").SetField("minionPrefab", Prefab("Minion", go => go.AddComponent<PatrolMinion>()));
         var contextMenu = ContextMenu();
         var popups = Add<PopupManager>("Popups");
         var destroyContent = Popup<DestroyBuildingSmallContent>(popups, "DestroyBuilding").SetField("messageLabel", Add<RagnaUIText>("Message", popups.transform.Find("DestroyBuilding"), true));
-        Popup<BuildingListContent>(popups, "BuildingList").SetField("linePrefab", Prefab("Line", true).AddComponent<RagnaUIText>());
+        Popup<BuildingListContent>(popups, "BuildingList").SetField("linePrefab", Prefab("Line", go => go.AddComponent<RagnaUIText>(), true));
         Popup<ConvertResourcesSmallContent>(popups, "ConvertResources").SetField("missingLabel", Add<RagnaUIText>("Missing", popups.transform.Find("ConvertResources"), true));
         Popup<Transform>(popups, "TestYourDefenses");
         Popup<Transform>(popups, "BuildingInfo");
@@ -136,7 +141,7 @@ public static class Scenes
         var range = Add<RangeIndicatorComponent>("RangeIndicator", colony);
         range.gameObject.SetActive(false);
         var shield = Child("Shield");
-        panel.purchaseBuildingParticlesPrefab = Prefab("PurchaseParticles").AddComponent<ParticleSystem>();
+        panel.purchaseBuildingParticlesPrefab = Prefab("PurchaseParticles", go => go.AddComponent<ParticleSystem>());
         return panel.SetField("rangeIndicator", range)
             .SetField("patrolMinionContainer", Object("PatrolMinions", colony).transform)
             .SetField("contextMenuContainer", Child("ContextMenuContainer").transform)

@@ -8,5 +8,7 @@ namespace RagnaCycle
 	public class AssetResources : ScriptableObject
 	{
 		public BuildingSelection buildingSelectionIndicator;
+		public GameObject fpsCounter;
+		public RecordingTool recordingTool;
 	}
 }

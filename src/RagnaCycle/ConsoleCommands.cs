@@ -49,8 +49,7 @@ namespace RagnaCycle
 		private Zendenor.ISocialGameManager socialGameManager;
 
 		/// <summary>
-		/// Read once at construction, so a token saved later through UpdateToken only takes effect
-		/// after a new instance is created.
+		/// Read at construction, and replaced by the token saved through UpdateToken.
 		/// </summary>
 		private string token;
 
@@ -215,9 +214,10 @@ namespace RagnaCycle
 		[CommandHandler(Description = "Update token to access cheats")]
 		public void UpdateToken(string token)
 		{
-			// Only persists the token; the cached field is not updated, so cheats keep sending the
-			// old value until the console is recreated.
+			// Persists the token and updates the cached field, so the next cheats send the new
+			// value.
 			PlayerPrefs.SetString("AdminToken", token);
+			this.token = token;
 		}
 		
 		[CommandHandler(Description = "Refill storage if token valide")]

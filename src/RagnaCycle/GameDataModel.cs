@@ -18,6 +18,8 @@ namespace RagnaCycle
 
 		public GameConfigs GameConfigs { get; private set; } = new GameConfigs();
 
+		public CheatVO Cheat { get; private set; } = new CheatVO();
+
 		public DataModel<CrateVO> CrateModel { get; private set; } = new DataModel<CrateVO>();
 
 		public DataModel<BuildingTemplateVO> BuildingModel { get; private set; } = new DataModel<BuildingTemplateVO>();

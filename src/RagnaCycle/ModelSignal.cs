@@ -19,3 +19,9 @@ namespace RagnaCycle.ModelSignal
 	/// <summary>A slot was added to the map model.</summary>
 	public class MapModelSlotCreateSlotSignal : Signal<SlotVO, MapModelSlotCreateSlotSignal> { }
 }
+
+namespace RagnaCycle.ModelSignal
+{
+	/// <summary>The server model is filled.</summary>
+	public class ServerModelReadySignal : Signal<ServerModelReadySignal> { }
+}

@@ -11,7 +11,7 @@ namespace RagnaCycle
 	{
 		public string UserId { get; private set; }
 
-		public string Name { get; private set; }
+		public string Name { get; set; }
 
 		public ReactiveProperty<int> Level { get; private set; } = new ReactiveProperty<int>();
 
@@ -36,6 +36,12 @@ namespace RagnaCycle
 
 		public int CurrentLeague { get; private set; }
 
+		/// <summary>The player's last seen position in the leaderboard.</summary>
+		public int OldLeaderboardPosition { get; set; }
+
+		/// <summary>The look of the player's colony.</summary>
+		public int EnvironmentId { get; set; }
+
 		/// <summary>Server time at which the colony's shield against attacks ends.</summary>
 		public int ShieldEndTime { get; private set; }
 
@@ -53,6 +59,7 @@ namespace RagnaCycle
 			HasPendingBattleReports.Value = (int)player["pendingBattleReports"] > 0;
 			MustWatchLanding = (bool)player["mustWatchLanding"];
 			CurrentLeague = (int)player["league"];
+			EnvironmentId = (int)player["environmentId"];
 			ShieldEndTime = (int)(long)player["shieldEnd"];
 		}
 	}

@@ -39,9 +39,22 @@ namespace RagnaCycle
 			Container.Bind<TutorialSignal.ColonyIntroOverSignal>().AsSingle();
 			Container.Bind<TutorialSignal.MainMenuReadySignal>().AsSingle();
 			Container.Bind<TutorialSignal.OnValidateTurretConstruction>().AsSingle();
+			Container.Bind<TutorialSignal.ByPassCurrentTutorial>().AsSingle();
+			Container.Bind<ModelSignal.ServerModelReadySignal>().AsSingle();
+			Container.Bind<UISignal.ShowNewStandingSignal>().AsSingle();
+			Container.Bind<BattleSignal.UpdateHeroInvincibilitySignal>().AsSingle();
+			Container.Bind<BattleSignal.UpdateOffensiveMinionInvincibilitySignal>().AsSingle();
+			Container.Bind<BattleSignal.UpdateDefensiveMinionInvincibilitySignal>().AsSingle();
+			Container.Bind<BattleSignal.UpdateBuildingInvincibilitySignal>().AsSingle();
+			Container.Bind<BattleSignal.UpdateTimerSignal>().AsSingle();
 
 			Container.Bind<List<IAnalyticsTarget>>().FromInstance(new List<IAnalyticsTarget> { new UnityAnalyticsTarget() });
 			Container.Bind<IAnalyticsManager>().To<RagnaAnalyticsManager>().AsSingle();
+			Container.Bind<ISocialGameManager>().To<MockSocialGameManager>().AsSingle();
+
+			Container.Bind<CheatServiceCommand>().AsSingle();
+			Container.Bind<SetUserNameServiceCommand>().AsSingle();
+			Container.Bind<ConsoleCommands>().AsSingle().NonLazy();
 		}
 	}
 }

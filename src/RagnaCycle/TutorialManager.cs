@@ -11,9 +11,10 @@ namespace RagnaCycle
 	{
 		private readonly List<string> steps;
 
-		public TutorialManager(GameDataModel gameDataModel)
+		public TutorialManager(GameDataModel gameDataModel, TutorialSignal.ByPassCurrentTutorial byPassCurrentTutorial)
 		{
 			steps = gameDataModel.TutorialSteps;
+			byPassCurrentTutorial += () => CompleteStep(IsTutorialInProgress() ? steps[Step] : null);
 		}
 
 		public int Step { get; set; }

@@ -11,3 +11,9 @@ namespace RagnaCycle.TutorialSignal
 	/// <summary>A construction was confirmed.</summary>
 	public class OnValidateTurretConstruction : Signal<OnValidateTurretConstruction> { }
 }
+
+namespace RagnaCycle.TutorialSignal
+{
+	/// <summary>Passes the tutorial's current step.</summary>
+	public class ByPassCurrentTutorial : Signal<ByPassCurrentTutorial> { }
+}

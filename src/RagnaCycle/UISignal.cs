@@ -26,3 +26,9 @@ namespace RagnaCycle.UISignal
 	/// <summary>A button of the context menu was clicked.</summary>
 	public class ContextMenuOnClickSignal : Signal<ContextMenuOnClickSignal> { }
 }
+
+namespace RagnaCycle.UISignal
+{
+	/// <summary>Shows the player's new standing in the leaderboard.</summary>
+	public class ShowNewStandingSignal : Signal<ShowNewStandingSignal> { }
+}

@@ -53,6 +53,8 @@ namespace GameServer
                 case "AddBuilding": return AddBuilding(data);
                 case "MoveBuilding": return MoveBuilding(data);
                 case "RemoveBuilding": return RemoveBuilding(data);
+                case "SetUserName": return SetUserName(data);
+                case "Cheat": return Cheat(data);
                 default: return Error(service, "unknown service");
             }
         }
@@ -129,6 +131,20 @@ namespace GameServer
             var slot = Slot(data);
             if (slot == null) return Error("RemoveBuilding", "unknown slot");
             slot.Remove();
+            return new JObject { ["success"] = true };
+        }
+
+        private JObject SetUserName(JObject data)
+        {
+            player["name"] = data["Name"];
+            return new JObject { ["success"] = true, ["name"] = player["name"] };
+        }
+
+        /// <summary>Accepted only with the admin token of the settings; the cheat's effect is not rebuilt here.</summary>
+        private JObject Cheat(JObject data)
+        {
+            if ((string)data["Token"] != (string)settings["adminToken"]) return Error("Cheat", "wrong admin token");
+            Console.WriteLine("[server] cheat " + data["Cheat"] + " accepted");
             return new JObject { ["success"] = true };
         }
 

@@ -166,10 +166,62 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-    /// <summary>A portrait phone's screen.</summary>
+    /// <summary>A portrait phone's screen, with no notch.</summary>
     public static class Screen
     {
         public static int width => 1080;
         public static int height => 1920;
+        public static Rect safeArea => new Rect(0, 0, width, height);
+    }
+}
+
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public float x, y, width, height;
+
+        public override string ToString() =>
+            string.Format(System.Globalization.CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+    }
+
+    /// <summary>Unity's six quality levels, from Very Low (0) to Ultra (5); the game starts at High (3).</summary>
+    public static class QualitySettings
+    {
+        private static int level = 3;
+
+        public static int GetQualityLevel() => level;
+        public static void IncreaseLevel() => level = Mathf.Min(level + 1, 5);
+        public static void DecreaseLevel() => level = Mathf.Max(level - 1, 0);
+    }
+
+    /// <summary>Kept in a JSON file: PlayerPrefs.json beside the program, or the file UNITY_PLAYER_PREFS names.</summary>
+    public static class PlayerPrefs
+    {
+        public static string FilePath { get; set; } =
+            System.Environment.GetEnvironmentVariable("UNITY_PLAYER_PREFS") ?? System.IO.Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.json");
+
+        private static System.Collections.Generic.Dictionary<string, string> Read() => System.IO.File.Exists(FilePath)
+            ? Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, string>>(System.IO.File.ReadAllText(FilePath))
+            : new System.Collections.Generic.Dictionary<string, string>();
+
+        private static void Write(System.Action<System.Collections.Generic.Dictionary<string, string>> change)
+        {
+            var prefs = Read();
+            change(prefs);
+            System.IO.File.WriteAllText(FilePath, Newtonsoft.Json.JsonConvert.SerializeObject(prefs));
+        }
+
+        public static string GetString(string key, string defaultValue = "") => Read().TryGetValue(key, out var value) ? value : defaultValue;
+        public static void SetString(string key, string value) => Write(prefs => prefs[key] = value);
+        public static void DeleteKey(string key) => Write(prefs => prefs.Remove(key));
     }
 }

@@ -47,6 +47,7 @@ namespace Zenject
                 installer.InstallBindings();
             }
             foreach (var root in Roots().ToList()) Container.InjectGameObject(root);
+            Container.ResolveNonLazy();
             tickables = Container.ResolveAll<ITickable>();
         }
 

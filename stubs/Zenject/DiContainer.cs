@@ -38,6 +38,7 @@ namespace Zenject
             public Type concrete;
             public object instance;
             public bool single;
+            public bool nonLazy;
         }
 
         public BindBuilder<T> Bind<T>() => new BindBuilder<T>(this, new[] { typeof(T) });
@@ -57,6 +58,12 @@ namespace Zenject
 
         public T Resolve<T>() => (T)Resolve(typeof(T), null, false);
         public T ResolveId<T>(object id) => (T)Resolve(typeof(T), id, false);
+
+        /// <summary>Creates what was bound NonLazy.</summary>
+        internal void ResolveNonLazy()
+        {
+            foreach (var binding in bindings.Values.SelectMany(b => b).Where(b => b.nonLazy).Distinct().ToList()) Get(binding);
+        }
 
         /// <summary>Every instance bound to the type in this container (not its parent).</summary>
         public List<T> ResolveAll<T>() =>
@@ -164,11 +171,15 @@ namespace Zenject
             return this;
         }
 
-        public void AsSingle()
+        public BindBuilder<T> AsSingle()
         {
             binding.single = true;
             container.Add(contracts, id, binding);
+            return this;
         }
+
+        /// <summary>Created as soon as the bindings are installed.</summary>
+        public void NonLazy() => binding.nonLazy = true;
 
         public void AsTransient() => container.Add(contracts, id, binding);
 

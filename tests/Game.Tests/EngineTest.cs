@@ -10,13 +10,21 @@ using Xunit;
 /// <summary>Each test starts on an empty engine at time zero, with a fixed random seed.</summary>
 public abstract class EngineTest : IDisposable
 {
+    private readonly string prefs = System.IO.Path.GetTempFileName();
+
     protected EngineTest()
     {
         Engine.Reset();
         UnityEngine.Random.InitState(7);
+        PlayerPrefs.FilePath = prefs;
+        System.IO.File.WriteAllText(prefs, "{}");
     }
 
-    public virtual void Dispose() => Engine.Reset();
+    public virtual void Dispose()
+    {
+        Engine.Reset();
+        System.IO.File.Delete(prefs);
+    }
 
     /// <summary>Starts the game as the host does: its scenes, its project context, then the Loading scene.</summary>
     protected static void StartGame()
