@@ -125,6 +125,7 @@ public static class Program
             RectTransform rect when rect.anchoredPosition != Vector2.zero => " at " + rect.anchoredPosition,
             Transform t when !(t is RectTransform) && t.localPosition != Vector3.zero => " at " + t.position,
             RagnaCycle.BuildingAnimationShader shader when shader.RedAmount > 0 => " (red)",
+            Animator animator when new[] { "Open", "Bump", "End" }.FirstOrDefault(animator.GetCurrentAnimatorStateInfo(0).IsName) is string state => " (plays " + state + ")",
             CanvasGroup group when group.alpha != 1 => " alpha " + group.alpha.ToString("0.##"),
             UnityEngine.UI.Button button when !button.interactable => " (not interactable)",
             Behaviour behaviour when !behaviour.enabled => " (" + behaviour.GetType().Name + " off)",

@@ -13,6 +13,7 @@ public static class Scenes
     {
         SceneManager.Builders["Loading"] = LoadingScene;
         SceneManager.Builders["Main"] = MainScene;
+        SceneManager.Builders["CratesOpeningTest"] = CratesOpeningTestScene;
     }
 
     /// <summary>The game's project context, with its installer and the game-wide objects, kept across scenes.</summary>
@@ -27,6 +28,9 @@ public static class Scenes
         assets.recordingTool = Prefab("RecordingTool", go => go.AddComponent<RecordingTool>());
         context.installers.Add(go.AddComponent<ProjectInstaller>().SetField("assetResources", assets).SetField("audioManager", Audio(go.transform)));
         Buildings();
+        Engine.AddResource("Prefabs/Crates/WoodCrate", Crate("WoodCrate"));
+        Engine.AddResource("Prefabs/Crates/IronCrate", Crate("IronCrate"));
+        foreach (var hero in new[] { "Knight", "KnightDead", "Archer", "ArcherDead" }) Engine.AddResource("Textures/Heroes/" + hero, new Texture2D { name = hero });
         go.SetActive(true);
     }
 
@@ -39,6 +43,53 @@ public static class Scenes
         Engine.MakePrefab(go);
         return built;
     }
+
+    private static GameObject Crate(string name) => Prefab(name, go => { go.AddComponent<Animator>(); return go; });
+
+    private static T[] Art<T>(string name, int count) where T : UnityEngine.Object, new() =>
+        Enumerable.Range(0, count).Select(i => new T { name = name + i }).ToArray();
+
+    /// <summary>
+    /// The crate controller with its card and UI: one child for each reference, the hero's parts under the hero group,
+    /// the currency's under the currency group, the card's renderers under the card, two rows for the recap.
+    /// </summary>
+    private static OpenCrateController CrateController()
+    {
+        var controller = Add<OpenCrateController>("CrateOpening", null, true);
+        var root = controller.transform;
+        Transform Parent(string field) =>
+            field == "rewardScreen" || field == "recapRewardScreen" || field == "Card" ? root
+            : field.StartsWith("Card") ? root.Find("Card")
+            : field == "messageLabel" ? root.Find("rewardScreen/messageGroup")
+            : (field.StartsWith("hero") && field != "heroGroup") || field == "isNewHero" || field.StartsWith("promote") || field == "rewardAmountLabel" || field == "valueRarityBox" ? root.Find("rewardScreen/heroGroup")
+            : field.StartsWith("currency") && field != "currencyGroup" ? root.Find("rewardScreen/currencyGroup")
+            : root.Find("rewardScreen");
+        foreach (var field in typeof(OpenCrateController).GetFields().Where(f => f.FieldType != typeof(Vector3) && !f.FieldType.IsGenericType))
+        {
+            var child = Object(field.Name, Parent(field.Name), true);
+            controller.SetField(field.Name, field.FieldType == typeof(GameObject) ? child
+                : field.FieldType == typeof(Transform) || field.FieldType == typeof(RectTransform) ? child.transform : (object)child.AddComponent(field.FieldType));
+        }
+        var recap = controller.recapRewardScreen;
+        controller.horizontalLayoutGroupList = Enumerable.Range(0, 2).Select(i => Add<HorizontalLayoutGroup>("Row" + i, recap, true)).ToList();
+        controller.CardStartScale = Vector3.one * 0.5f;
+        controller.CardOpenPos = new Vector3(0, 2, 0);
+        controller.CardEndPos = new Vector3(0, 1, 0);
+        controller.CardEndRotation = new Vector3(0, 180, 0);
+        return controller.SetField("crateAnchor", Object("Crate", root).transform)
+            .SetField("rarityEffects", Enumerable.Range(1, 4).Select(i => { var effect = Object("RarityEffect" + (HeroRarity)i, root); effect.SetActive(false); return effect; }).ToList());
+    }
+
+    private static T LeftInfoItem<T>(string name, params (string field, System.Type type)[] parts) where T : Component => Prefab(name, go =>
+    {
+        var item = go.AddComponent<T>().SetField("visualTransform", Object("Visual", go.transform, true).transform);
+        foreach (var (field, type) in parts)
+        {
+            var child = Object(field, item.GetComponent<T>().transform.Find("Visual"), true);
+            item.SetField(field, type == typeof(GameObject) ? child : (object)child.AddComponent(type));
+        }
+        return item;
+    }, true);
 
     private static AudioManager Audio(Transform parent)
     {
@@ -110,10 +161,30 @@ public static class Scenes
         Popup<Transform>(popups, "TestYourDefenses");
         Popup<Transform>(popups, "BuildingInfo");
         Popup<Transform>(popups, "AssignHero");
+        Popup<Transform>(popups, "LevelUp");
+        Add<RagnaUIText>("HeroName", Popup<Transform>(popups, "HeroUnlocked"), true);
+        var crates = Popup<OpenCrateFullscreenContent>(popups, "Special")
+            .SetField("promoteSliderSprites", Art<Sprite>("PromoteSlider", 2)).SetField("promoteIconSprites", Art<Sprite>("PromoteIcon", 2))
+            .SetField("currencySliderSprites", Art<Sprite>("CurrencySlider", 4)).SetField("currencySliderIconSprites", Art<Sprite>("CurrencySliderIcon", 4))
+            .SetField("currencyIconSprites", Art<Texture2D>("Currency", 4)).SetField("rarityBoxes", Art<Sprite>("RarityBox", 4));
+        var crateController = CrateController();
+        crateController.gameObject.SetActive(false);
+        Add<QuestCrateButton>("QuestCrate", Object("Home").transform, true);
         var colonyPanel = ColonyPanel(colony);
         Context(Add<MainInstaller>("Installer").SetField("gameHudMediator", hud).SetField("mapView", map).SetField("colonyPanel", colonyPanel)
             .SetField("colonyCamera", camera).SetField("contextMenu", contextMenu).SetField("popupManager", popups)
-            .SetField("destroyBuildingSmallContent", destroyContent).SetField("patrolMinionManager", minions));
+            .SetField("destroyBuildingSmallContent", destroyContent).SetField("patrolMinionManager", minions)
+            .SetField("openCrateController", crateController)
+            .SetField("heroLeftInfoItemPrefab", LeftInfoItem<HeroLeftInfoItem>("HeroItem", ("icon", typeof(RawImage)), ("rarityBox", typeof(Image)), ("amountLabel", typeof(RagnaUIText)), ("newLabel", typeof(GameObject))))
+            .SetField("currencyLeftInfoItemPrefab", LeftInfoItem<CurrencyLeftInfoItem>("CurrencyItem", ("icon", typeof(RawImage)), ("amountLabel", typeof(RagnaUIText)))));
+    }
+
+    /// <summary>The crate controller alone, with a crate to tap.</summary>
+    private static void CratesOpeningTestScene()
+    {
+        var controller = CrateController();
+        controller.gameObject.SetActive(false);
+        Add<CratesOpeningTestingController>("CratesOpeningTesting").SetField("controller", controller).SetField("cratePrefab", Crate("TestCrate"));
     }
 
     private static T Popup<T>(PopupManager popups, string name) where T : Component

@@ -100,7 +100,9 @@ public class OpenCrateFullscreenContent : BasePopupContent
 		// audio
 		audioManager.PauseMusic();
 		audioManager.PlaySound(AudioList.CrateFall);
-		// first time
+		// added once: removed first, so a later crate does not add them again
+		openCrateController.Open -= ShowNextReward;
+		openCrateController.Bump -= ShowNextReward;
 		openCrateController.Open += ShowNextReward;
 		openCrateController.Bump += ShowNextReward;
 		// A simulated first tap starts dealing without user input.

@@ -11,6 +11,15 @@ namespace RagnaCycle
 		public const string BuildingRemove = "BuildingRemove";
 		public const string BuildingSelectMenu = "BuildingSelectMenu";
 		public const string BuildingValidateBuild = "BuildingValidateBuild";
+		public const string CardAppear = "CardAppear";
+		public const string CrateFall = "CrateFall";
+		public const string CratePackBucks = "CratePackBucks";
+		public const string CratePackCoins = "CratePackCoins";
+		public const string CratePackHero = "CratePackHero";
+		public const string CratePackHeroPromotion = "CratePackHeroPromotion";
+		public const string CratePackHeroUnlocked = "CratePackHeroUnlocked";
+		public const string CratePackIron = "CratePackIron";
+		public const string CratePackYouGot = "CratePackYouGot";
 		public const string ColonyTrack = "ColonyTrack";
 		public const string MothershipAmbienceLoop = "MothershipAmbienceLoop";
 		public const string SpaceshipLandingOnHQ = "SpaceshipLandingOnHQ";

@@ -43,6 +43,16 @@ namespace RagnaCycle
 			}
 		}
 
+		public void PauseMusic()
+		{
+			musicSource.Pause();
+		}
+
+		public void UnpauseMusic()
+		{
+			musicSource.UnPause();
+		}
+
 		/// <summary>Stops the clip wherever it plays.</summary>
 		public void StopSound(string clipName)
 		{

@@ -8,5 +8,8 @@ namespace RagnaCycle
 		public int RequestedPVE { get; set; } = -1;
 
 		public string RevengeReportId { get; set; }
+
+		/// <summary>A battle is under way, to return to.</summary>
+		public bool IsActive { get; set; }
 	}
 }

@@ -24,6 +24,10 @@ namespace RagnaCycle
 
 		public DataModel<BuildingTemplateVO> BuildingModel { get; private set; } = new DataModel<BuildingTemplateVO>();
 
+		public DataModel<RarityVO> RarityModel { get; private set; } = new DataModel<RarityVO>();
+
+		public DataModel<HeroVO> HeroDataModel { get; private set; } = new DataModel<HeroVO>();
+
 		public DataModel<LeagueVO> LeagueModel { get; private set; } = new DataModel<LeagueVO>();
 
 		public DataModel<AssetVO> AssetModel { get; private set; } = new DataModel<AssetVO>();

@@ -16,6 +16,9 @@ namespace RagnaCycle
 		[SerializeField] private PopupManager popupManager;
 		[SerializeField] private DestroyBuildingSmallContent destroyBuildingSmallContent;
 		[SerializeField] private PatrolMinionManager patrolMinionManager;
+		[SerializeField] private OpenCrateController openCrateController;
+		[SerializeField] private HeroLeftInfoItem heroLeftInfoItemPrefab;
+		[SerializeField] private CurrencyLeftInfoItem currencyLeftInfoItemPrefab;
 
 		public override void InstallBindings()
 		{
@@ -26,6 +29,8 @@ namespace RagnaCycle
 			Container.Bind<UISignal.SetHUDEnabledSignal>().AsSingle();
 			Container.Bind<UISignal.BlockScreenSignal>().AsSingle();
 			Container.Bind<UISignal.ContextMenuOnClickSignal>().AsSingle();
+			Container.Bind<UISignal.HidePopupSignal>().AsSingle();
+			Container.Bind<UISignal.OnCreateRewardClose>().AsSingle();
 			Container.Bind<MapSignal.TombestoneUpdateSignal>().AsSingle();
 			Container.Bind<MapSignal.MapReadySignal>().AsSingle();
 			Container.Bind<MapSignal.BuildingSlotSelectedSignal>().AsSingle();
@@ -40,6 +45,9 @@ namespace RagnaCycle
 			Container.Bind<PopupManager>().FromInstance(popupManager);
 			Container.Bind<DestroyBuildingSmallContent>().FromInstance(destroyBuildingSmallContent);
 			Container.Bind<PatrolMinionManager>().FromInstance(patrolMinionManager);
+			Container.Bind<OpenCrateController>().FromInstance(openCrateController);
+			Container.BindFactory<HeroLeftInfoItem, HeroLeftInfoItem.Factory>().FromComponentInNewPrefab(heroLeftInfoItemPrefab);
+			Container.BindFactory<CurrencyLeftInfoItem, CurrencyLeftInfoItem.Factory>().FromComponentInNewPrefab(currencyLeftInfoItemPrefab);
 
 			Container.Bind<AddBuildingCommand>().AsSingle();
 			Container.Bind<MoveBuildingCommand>().AsSingle();
@@ -51,6 +59,10 @@ namespace RagnaCycle
 			Container.Bind<ShowAssignHeroPanelCommand>().AsSingle();
 			Container.Bind<ShowBuildingListPopupCommand>().AsSingle();
 			Container.Bind<ShowConvertResourcesSmallCommand>().AsSingle();
+			Container.Bind<ShowHeroUnlockedFullscreenCommand>().AsSingle();
+			Container.Bind<ShowLevelUpPlayerFullScreenCommand>().AsSingle();
+			Container.Bind<LoadSceneCommand>().AsSingle();
+			Container.Bind<ClaimQuestCrateCommand>().AsSingle();
 
 			var selectTabSignal = Container.Resolve<UISignal.SelectTabSignal>();
 			selectTabSignal += gameHudMediator.OnTabSelected;

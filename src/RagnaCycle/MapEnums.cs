@@ -44,6 +44,8 @@ namespace RagnaCycle
 		BuildingInfo,
 		AssignHero,
 		BuildingList,
-		ConvertResources
+		ConvertResources,
+		HeroUnlocked,
+		LevelUp
 	}
 }

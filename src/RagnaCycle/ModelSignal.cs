@@ -25,3 +25,9 @@ namespace RagnaCycle.ModelSignal
 	/// <summary>The server model is filled.</summary>
 	public class ServerModelReadySignal : Signal<ServerModelReadySignal> { }
 }
+
+namespace RagnaCycle.ModelSignal
+{
+	/// <summary>The mothership (the player's level) changed.</summary>
+	public class MothershipChangedSignal : Signal<MothershipChangedSignal> { }
+}

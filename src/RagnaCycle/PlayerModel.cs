@@ -36,6 +36,9 @@ namespace RagnaCycle
 
 		public int CurrentLeague { get; private set; }
 
+		/// <summary>A new level that the player has not been shown yet.</summary>
+		public bool IsLevelUpPending { get; set; }
+
 		/// <summary>The player's last seen position in the leaderboard.</summary>
 		public int OldLeaderboardPosition { get; set; }
 
@@ -44,6 +47,11 @@ namespace RagnaCycle
 
 		/// <summary>Server time at which the colony's shield against attacks ends.</summary>
 		public int ShieldEndTime { get; private set; }
+
+		public void ConsumeLevelUp()
+		{
+			IsLevelUpPending = false;
+		}
 
 		public void Fill(JToken player)
 		{
@@ -58,6 +66,7 @@ namespace RagnaCycle
 			IsNewStructure.Value = NewStructureIdList.Count > 0;
 			HasPendingBattleReports.Value = (int)player["pendingBattleReports"] > 0;
 			MustWatchLanding = (bool)player["mustWatchLanding"];
+			IsLevelUpPending = (bool)player["levelUpPending"];
 			CurrentLeague = (int)player["league"];
 			EnvironmentId = (int)player["environmentId"];
 			ShieldEndTime = (int)(long)player["shieldEnd"];

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Zenject;
 
 namespace RagnaCycle
 {
@@ -7,6 +8,12 @@ namespace RagnaCycle
 	/// </summary>
 	public class PopupManager : MonoBehaviour
 	{
+		[Inject]
+		private void Init(UISignal.HidePopupSignal hidePopupSignal)
+		{
+			hidePopupSignal += Hide;
+		}
+
 		public GameObject Show(Popup popup)
 		{
 			var root = transform.Find(popup.ToString()).gameObject;

@@ -41,6 +41,7 @@ namespace RagnaCycle
 			Container.Bind<TutorialSignal.OnValidateTurretConstruction>().AsSingle();
 			Container.Bind<TutorialSignal.ByPassCurrentTutorial>().AsSingle();
 			Container.Bind<ModelSignal.ServerModelReadySignal>().AsSingle();
+			Container.Bind<ModelSignal.MothershipChangedSignal>().AsSingle();
 			Container.Bind<UISignal.ShowNewStandingSignal>().AsSingle();
 			Container.Bind<BattleSignal.UpdateHeroInvincibilitySignal>().AsSingle();
 			Container.Bind<BattleSignal.UpdateOffensiveMinionInvincibilitySignal>().AsSingle();

@@ -6,6 +6,8 @@ namespace RagnaCycle
 	public enum ResourcesReason
 	{
 		UserInitialization,
-		BuildingConstruction
+		BuildingConstruction,
+		QuestCrate,
+		CrateReward
 	}
 }

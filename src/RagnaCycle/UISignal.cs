@@ -32,3 +32,12 @@ namespace RagnaCycle.UISignal
 	/// <summary>Shows the player's new standing in the leaderboard.</summary>
 	public class ShowNewStandingSignal : Signal<ShowNewStandingSignal> { }
 }
+
+namespace RagnaCycle.UISignal
+{
+	/// <summary>Hides a popup.</summary>
+	public class HidePopupSignal : Signal<Popup, HidePopupSignal> { }
+
+	/// <summary>The crates' rewards screen closed.</summary>
+	public class OnCreateRewardClose : Signal<OnCreateRewardClose> { }
+}

@@ -85,6 +85,20 @@ namespace DG.Tweening
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
             To(target, duration, () => target.position, v => target.position = v, endValue);
 
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) =>
+            To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue);
+
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration) =>
+            Rotate(target, duration, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue);
+
+        /// <summary>Each angle turns the short way round.</summary>
+        private static Tweener Rotate(Transform target, float duration, System.Func<Vector3> from, System.Action<Vector3> set, Vector3 endValue) =>
+            DOTween.Add(new Tweener(target, duration, () =>
+            {
+                var start = from();
+                return t => set(new Vector3(Mathf.LerpAngle(start.x, endValue.x, t), Mathf.LerpAngle(start.y, endValue.y, t), Mathf.LerpAngle(start.z, endValue.z, t)));
+            }));
+
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) =>
             DOTween.Add(new Tweener(target, duration, () =>
             {
@@ -106,11 +120,6 @@ namespace DG.Tweening
             }));
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
-            DOTween.Add(new Tweener(target, duration, () =>
-            {
-                var from = target.eulerAngles;
-                return t => target.eulerAngles = new Vector3(Mathf.LerpAngle(from.x, endValue.x, t),
-                    Mathf.LerpAngle(from.y, endValue.y, t), Mathf.LerpAngle(from.z, endValue.z, t));
-            }));
+            Rotate(target, duration, () => target.eulerAngles, v => target.eulerAngles = v, endValue);
     }
 }

@@ -54,6 +54,7 @@ namespace GameServer
                 case "MoveBuilding": return MoveBuilding(data);
                 case "RemoveBuilding": return RemoveBuilding(data);
                 case "SetUserName": return SetUserName(data);
+                case "ClaimQuestCrate": return ClaimQuestCrate(data);
                 case "Cheat": return Cheat(data);
                 default: return Error(service, "unknown service");
             }
@@ -79,30 +80,41 @@ namespace GameServer
         private JToken Slot(JObject data) => Slots.FirstOrDefault(s => (int)s["Id"] == (int)data["SlotId"]);
 
         /// <summary>
-        /// A new slot for the building at the corner cell, paid from the balances; with ConvertMissingResources, the
-        /// missing soft currencies are paid in premium at the settings' rate.
+        /// Takes the cost from the balances; with convert, the missing soft currencies are paid in premium at the
+        /// settings' rate. The error, or null once paid.
         /// </summary>
-        private JObject AddBuilding(JObject data)
+        private string Pay(JToken costToken, bool convert, out bool firstPremiumSpent)
         {
-            var template = gameData["BuildingModel"].FirstOrDefault(b => (int)b["Id"] == (int)data["BuildingId"]);
-            if (template == null) return Error("AddBuilding", "unknown building");
-            var cost = template["Cost"]["Resources"].ToObject<int[]>();
+            var cost = costToken["Resources"].ToObject<int[]>();
             var resources = player["resources"].ToObject<int[]>();
             var premium = cost[0];
+            firstPremiumSpent = false;
             for (int i = 1; i < cost.Length; i++)
             {
                 var missing = cost[i] - resources[i];
                 if (missing <= 0) continue;
-                if (!(bool)data["ConvertMissingResources"]) return Error("AddBuilding", "not enough resources");
+                if (!convert) return "not enough resources";
                 premium += (missing + (int)settings["softPerPremium"] - 1) / (int)settings["softPerPremium"];
                 cost[i] = resources[i];
             }
-            if (resources[0] < premium) return Error("AddBuilding", "not enough premium");
+            if (resources[0] < premium) return "not enough premium";
             resources[0] -= premium;
             for (int i = 1; i < cost.Length; i++) resources[i] -= cost[i];
-            var firstPremiumSpent = premium > 0 && !(bool)player["hasSpentPremium"];
+            firstPremiumSpent = premium > 0 && !(bool)player["hasSpentPremium"];
             player["hasSpentPremium"] = (bool)player["hasSpentPremium"] || premium > 0;
             player["resources"] = JArray.FromObject(resources);
+            return null;
+        }
+
+        private JToken Row(string table, JToken id) => gameData[table].FirstOrDefault(row => (int)row["Id"] == (int)id);
+
+        /// <summary>A new slot for the building at the corner cell, paid from the balances.</summary>
+        private JObject AddBuilding(JObject data)
+        {
+            var template = Row("BuildingModel", data["BuildingId"]);
+            if (template == null) return Error("AddBuilding", "unknown building");
+            var error = Pay(template["Cost"], (bool)data["ConvertMissingResources"], out var firstPremiumSpent);
+            if (error != null) return Error("AddBuilding", error);
             var slot = new JObject
             {
                 ["Id"] = Slots.Select(s => (int)s["Id"]).DefaultIfEmpty(0).Max() + 1,
@@ -114,6 +126,50 @@ namespace GameServer
             };
             Slots.Add(slot);
             return new JObject { ["success"] = true, ["slot"] = slot, ["resources"] = player["resources"], ["firstHCSpent"] = firstPremiumSpent };
+        }
+
+        /// <summary>
+        /// Buys a crate: each crate it holds (or itself) gives the rewards of its definition. Tokens of a hero not owned
+        /// yet unlock it (level 1) once they reach its first price.
+        /// </summary>
+        private JObject ClaimQuestCrate(JObject data)
+        {
+            var crate = Row("CrateModel", data["CrateId"]);
+            if (crate == null) return Error("ClaimQuestCrate", "unknown crate");
+            var error = Pay(crate["Cost"], false, out var firstPremiumSpent);
+            if (error != null) return Error("ClaimQuestCrate", error);
+            var afterCost = player["resources"].DeepClone();
+            var resources = player["resources"].ToObject<int[]>();
+            var heroes = (JArray)player["heroes"];
+            var ids = crate["Crates"]?.Select(id => (int)id).ToList() ?? new System.Collections.Generic.List<int> { (int)crate["Id"] };
+            var opened = new JArray();
+            foreach (var id in ids)
+            {
+                var rewards = Row("CrateModel", id)["Rewards"];
+                opened.Add(new JObject { ["crateId"] = id, ["rewards"] = rewards });
+                foreach (var reward in rewards.Where(r => (string)r["Type"] == "Currency")) resources[(int)reward["Value"]] += (int)reward["Amount"];
+                foreach (var reward in rewards.Where(r => (string)r["Type"] == "Tokens"))
+                {
+                    var hero = heroes.FirstOrDefault(h => (int)h["id"] == (int)reward["Value"]);
+                    if (hero == null) heroes.Add(hero = new JObject { ["id"] = reward["Value"], ["level"] = 0, ["tokens"] = 0, ["isNew"] = false });
+                    hero["tokens"] = (int)hero["tokens"] + (int)reward["Amount"];
+                    var unlockPrice = (int)Row("HeroDataModel", hero["id"])["TokenPrices"][0];
+                    if ((int)hero["level"] == 0 && (int)hero["tokens"] >= unlockPrice)
+                    {
+                        hero["level"] = 1;
+                        hero["tokens"] = (int)hero["tokens"] - unlockPrice;
+                        hero["isNew"] = hero["isJustUnlocked"] = true;
+                    }
+                }
+            }
+            player["resources"] = JArray.FromObject(resources);
+            var answer = new JObject
+            {
+                ["success"] = true, ["crates"] = opened, ["heroes"] = heroes.DeepClone(), ["resourcesAfterCost"] = afterCost,
+                ["resources"] = player["resources"], ["firstHCSpent"] = firstPremiumSpent
+            };
+            foreach (var hero in heroes) ((JObject)hero).Remove("isJustUnlocked");
+            return answer;
         }
 
         private JObject MoveBuilding(JObject data)

@@ -18,6 +18,14 @@ namespace UnityEngine
 
     public class Texture2D : Texture { }
 
+    public class Sprite : Object { }
+
+    public class Material : Object
+    {
+        public Texture mainTexture { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
     public static class Resources
     {
         public static string Folder { get; set; } =

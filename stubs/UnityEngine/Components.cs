@@ -18,6 +18,28 @@ namespace UnityEngine
 
     public class Canvas : Behaviour { }
 
+    public class Renderer : Component
+    {
+        public Material material { get; set; } = new Material();
+    }
+
+    public static class ColorUtility
+    {
+        /// <summary>Reads "#RRGGBB" or "#RRGGBBAA"; false, and the colour unchanged, for anything else.</summary>
+        public static bool TryParseHtmlString(string htmlString, out Color color)
+        {
+            color = Color.white;
+            if (htmlString == null || !htmlString.StartsWith("#") || (htmlString.Length != 7 && htmlString.Length != 9) ||
+                !uint.TryParse(htmlString.Substring(1), System.Globalization.NumberStyles.HexNumber, null, out var value))
+            {
+                return false;
+            }
+            if (htmlString.Length == 7) value = (value << 8) | 0xFF;
+            color = new Color((value >> 24) / 255f, ((value >> 16) & 0xFF) / 255f, ((value >> 8) & 0xFF) / 255f, (value & 0xFF) / 255f);
+            return true;
+        }
+    }
+
     /// <summary>Plays states by name; a state's normalized time runs from 0 to 1 over one second.</summary>
     public class Animator : Behaviour
     {

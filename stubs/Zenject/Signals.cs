@@ -69,3 +69,36 @@ namespace Zenject
         protected abstract void Execute(T1 a, T2 b, T3 c);
     }
 }
+
+namespace Zenject
+{
+    /// <summary>Creates copies of the prefab bound to it, their scripts injected.</summary>
+    public class Factory<T>
+    {
+        [Inject] private DiContainer container;
+        internal UnityEngine.Object prefab;
+
+        public T Create() => container.InstantiatePrefabForComponent<T>(prefab);
+    }
+
+    public static class FactoryBindings
+    {
+        public static FactoryBinder<T, TFactory> BindFactory<T, TFactory>(this DiContainer container) where TFactory : Factory<T> =>
+            new FactoryBinder<T, TFactory>(container);
+    }
+
+    public class FactoryBinder<T, TFactory> where TFactory : Factory<T>
+    {
+        private readonly DiContainer container;
+
+        internal FactoryBinder(DiContainer container) { this.container = container; }
+
+        /// <summary>The factory's Create copies the prefab and returns its component.</summary>
+        public void FromComponentInNewPrefab(UnityEngine.Object prefab)
+        {
+            var factory = (TFactory)container.Instantiate(typeof(TFactory));
+            factory.prefab = prefab;
+            container.Bind<TFactory>().FromInstance(factory);
+        }
+    }
+}

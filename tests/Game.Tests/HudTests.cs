@@ -18,18 +18,21 @@ public class HudTests : EngineTest
     [Fact]
     public void BadgesFollowTheModelsAndStayOffOnLockedTabs()
     {
-        // The seed: a new hero, a tombstone, the shop offer in 90 s, nothing for the home tab.
+        // The seed: a new hero, a tombstone, the shop offer in 90 s, enough for the quest chest (1000 iron, 500 coins).
         Assert.True(Badge("HeroTab"));
         Assert.True(Badge("ColonyTab"));
         Assert.False(Badge("ShopTab"));
-        Assert.False(Badge("HomeTab"));
+        Assert.True(Badge("HomeTab"));
 
+        var resources = Resolve<ResourcesModel<ResourcesVO>>();
+        resources.SetResources(new ResourcesVO(new[] { 100, 0, 1000, 499 }), ResourcesReason.BuildingConstruction);
+        Assert.False(Badge("HomeTab"));
         var player = Resolve<PlayerModel>();
         player.HasPendingBattleReports.Value = true;
         Assert.True(Badge("HomeTab"));
         player.HasPendingBattleReports.Value = false;
         Assert.False(Badge("HomeTab"));
-        Resolve<ResourcesModel<ResourcesVO>>().SetResources(new ResourcesVO(new[] { 20, 0, 1500, 1000 }), ResourcesReason.BuildingConstruction);
+        resources.SetResources(new ResourcesVO(new[] { 100, 0, 1000, 500 }), ResourcesReason.BuildingConstruction);
         Assert.True(Badge("HomeTab"));
 
         player.NextShopOfferAvailability.Value = Resolve<ServerModel>().UTCTime.Value + 1;

@@ -17,4 +17,22 @@ namespace UnityEngine.UI
     }
 
     public class Button : Selectable { }
+
+    public class Slider : Selectable
+    {
+        public float value { get; set; }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite { get; set; }
+    }
+
+    public class RawImage : Graphic
+    {
+        public Texture texture { get; set; }
+    }
+
+    /// <summary>Lays its children out in a row; nothing is drawn.</summary>
+    public class HorizontalLayoutGroup : Behaviour { }
 }
