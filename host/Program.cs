@@ -97,16 +97,22 @@ public static class Program
         Engine.Step(Frame);
     }
 
-    /// <summary>What a UI button's onClick does: calls the method on the object's scripts, the argument converted.</summary>
+    /// <summary>
+    /// What a UI button's onClick does: calls the method on the scripts of the scene's object of that name, active or
+    /// not, the argument converted; a yes or no answer is printed.
+    /// </summary>
     private static void Send(string objectName, string method, string argument)
     {
-        var target = GameObject.Find(objectName) ?? throw new ArgumentException("No active object " + objectName);
+        var target = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Transform>(true))
+            .FirstOrDefault(t => t.name == objectName) ?? throw new ArgumentException("No object " + objectName);
         foreach (var script in target.GetComponents<MonoBehaviour>())
         {
-            var info = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var info = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (argument == null ? 0 : 1));
             if (info == null) continue;
             var parameters = info.GetParameters();
-            info.Invoke(script, parameters.Length == 0 ? null : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) });
+            var result = info.Invoke(script, parameters.Length == 0 ? null : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) });
+            if (info.ReturnType == typeof(bool)) Console.WriteLine(method + " answers " + result);
             return;
         }
         throw new ArgumentException(objectName + " has no method " + method);
@@ -128,6 +134,7 @@ public static class Program
             Animator animator when new[] { "Open", "Bump", "End" }.FirstOrDefault(animator.GetCurrentAnimatorStateInfo(0).IsName) is string state => " (plays " + state + ")",
             CanvasGroup group when group.alpha != 1 => " alpha " + group.alpha.ToString("0.##"),
             UnityEngine.UI.Button button when !button.interactable => " (not interactable)",
+            ParticleSystem particles when particles.isPlaying => " (particles playing)",
             Behaviour behaviour when !behaviour.enabled => " (" + behaviour.GetType().Name + " off)",
             _ => ""
         });

@@ -1,5 +1,6 @@
 // The host's scene builders: each creates a scene's objects and components and sets their serialized
 // references as the scene file would.
+using System.Collections.Generic;
 using System.Linq;
 using RagnaCycle;
 using UnityEngine;
@@ -14,6 +15,7 @@ public static class Scenes
         SceneManager.Builders["Loading"] = LoadingScene;
         SceneManager.Builders["Main"] = MainScene;
         SceneManager.Builders["CratesOpeningTest"] = CratesOpeningTestScene;
+        SceneManager.Builders["Game"] = GameScene;
     }
 
     /// <summary>The game's project context, with its installer and the game-wide objects, kept across scenes.</summary>
@@ -43,6 +45,52 @@ public static class Scenes
         Engine.MakePrefab(go);
         return built;
     }
+
+    /// <summary>
+    /// The battle: its camera, a knight and a guard fighting, an archer shooting the guard, a hero with a skill,
+    /// and a hit effect.
+    /// </summary>
+    private static void GameScene()
+    {
+        Context();
+        var camera = Add<CameraController>("BattleCamera");
+        camera.transform.position = new Vector3(0, 10, -8);
+        Add<BattleMediator>("Battle").SetField("battleCamera", camera);
+        var guard = Unit("Guard", 12, "Guard").SetField("amount", 30f).SetField("maximumAmount", 30f);
+        var knight = Unit("Knight", 4, "Knight");
+        knight.GetComponent<OffensiveComponent>().Target = guard;
+        guard.GetComponent<OffensiveComponent>().SetField("amounts", new List<float> { 4 }).SetField("delay", 0.5f).Target = knight;
+        var arrow = Prefab("Arrow", go =>
+        {
+            go.AddComponent<OffensiveComponent>().SetField("auto", false);
+            go.AddComponent<ProjectileComponent>();
+            return Sounds(go, "Archer").SetField("targetReachedSFX", "ArrowHit");
+        });
+        var archer = Unit("Archer", 2, "Archer");
+        archer.GetComponent<OffensiveComponent>().SetField("projectilePrefab", arrow.gameObject).SetField("rate", 2f).Target = guard;
+        var hero = Object("Hero");
+        hero.AddComponent<SkillComponent>();
+        Sounds(hero, "Hero").SetField("skillActivatedSFX", "HeroSkill");
+        hero.transform.position = new Vector3(0, 0, 6);
+        var effect = Object("HitEffect");
+        effect.AddComponent<ParticleSystem>();
+        effect.AddComponent<ParticleScaler>().SetField("prefabSize", 1f);
+        effect.AddComponent<ParticleVisualEffect>();
+    }
+
+    /// <summary>A fighter at depth z: its health, its attack and its sounds, named after it.</summary>
+    private static DefensiveComponent Unit(string name, float z, string sounds)
+    {
+        var unit = Object(name);
+        unit.transform.position = new Vector3(0, 0, z);
+        unit.AddComponent<OffensiveComponent>();
+        Sounds(unit, sounds).SetField("attackSFX", sounds + "Attack").SetField("damageSFX", sounds + "Hurt").SetField("deathSFX", sounds + "Death");
+        return unit.AddComponent<DefensiveComponent>();
+    }
+
+    private static BattleSoundsComponent Sounds(GameObject unit, string voice) => unit.AddComponent<BattleSoundsComponent>()
+        .SetField("attackVO", new AudioManager.VoiceOverParameters { clipName = voice + "Shout" })
+        .SetField("deathVO", new AudioManager.VoiceOverParameters { clipName = voice + "LastWords", volume = 0.8f });
 
     private static GameObject Crate(string name) => Prefab(name, go => { go.AddComponent<Animator>(); return go; });
 
@@ -93,9 +141,11 @@ public static class Scenes
 
     private static AudioManager Audio(Transform parent)
     {
-        var clips = typeof(AudioList).GetFields().Select(f => new AudioClip((string)f.GetValue(null))).ToList();
-        return Add<AudioManager>("AudioManager", parent).SetField("clips", clips)
-            .SetField("musicSource", Add<AudioSource>("Music", parent)).SetField("soundSource", Add<AudioSource>("Sounds", parent));
+        var battleClips = new[] { "Knight", "Guard", "Archer" }.SelectMany(unit => new[] { "Attack", "Hurt", "Death", "Shout", "LastWords" }.Select(clip => unit + clip))
+            .Concat(new[] { "ArrowHit", "HeroSkill", "HeroShout", "HeroLastWords" });
+        var clips = typeof(AudioList).GetFields().Select(f => (string)f.GetValue(null)).Concat(battleClips).Select(clip => new AudioClip(clip)).ToList();
+        return Add<AudioManager>("AudioManager", parent).SetField("clips", clips).SetField("musicSource", Add<AudioSource>("Music", parent))
+            .SetField("soundSource", Add<AudioSource>("Sounds", parent)).SetField("voiceSource", Add<AudioSource>("Voice", parent));
     }
 
     /// <summary>The buildings' prefabs, in Resources: a model with its clickable part; the headquarters' has its rocket.</summary>
@@ -106,6 +156,7 @@ public static class Scenes
             Engine.AddResource("Prefabs/Buildings/" + name, Prefab(name, building =>
             {
                 building.AddComponent<BuildingAI>().animationShader = building.AddComponent<BuildingAnimationShader>();
+                building.AddComponent<DefensiveComponent>();
                 Object("Clickable", building.transform).layer = LayerMask.NameToLayer("ClickableObject");
                 if (name == "HQ")
                 {

@@ -1,15 +1,30 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace RagnaCycle
 {
 	/// <summary>
-	/// Plays the game's clips by name: sounds on the sound source, the music track on the music source.
+	/// Plays the game's clips by name: sounds on the sound source, fainter with the distance, voice lines on
+	/// the voice source, the music track on the music source.
 	/// </summary>
 	public class AudioManager : MonoBehaviour
 	{
+		/// <summary>
+		/// A voice line: its clip (none when empty) and its volume.
+		/// </summary>
+		[Serializable]
+		public class VoiceOverParameters
+		{
+			public string clipName;
+			public float volume = 1;
+		}
+
 		[SerializeField] private AudioSource musicSource;
 		[SerializeField] private AudioSource soundSource;
+		[SerializeField] private AudioSource voiceSource;
+		/// <summary>The distance at which a sound fades out; the volume falls evenly to it.</summary>
+		[SerializeField] private float maxSoundDistance = 40;
 		[SerializeField] private List<AudioClip> clips = new List<AudioClip>();
 
 		private AudioClip GetClip(string clipName)
@@ -28,6 +43,24 @@ namespace RagnaCycle
 			if (clip != null)
 			{
 				soundSource.PlayOneShot(clip);
+			}
+		}
+
+		public void PlaySoundAtDistance(string clipName, float distance)
+		{
+			var clip = GetClip(clipName);
+			if (clip != null)
+			{
+				soundSource.PlayOneShot(clip, Mathf.Clamp01(1 - distance / maxSoundDistance));
+			}
+		}
+
+		public void PlayVO(VoiceOverParameters voiceOver)
+		{
+			var clip = voiceOver == null || string.IsNullOrEmpty(voiceOver.clipName) ? null : GetClip(voiceOver.clipName);
+			if (clip != null)
+			{
+				voiceSource.PlayOneShot(clip, voiceOver.volume);
 			}
 		}
 

@@ -18,8 +18,9 @@ namespace RagnaCycle
 		[SerializeField] private float pixelsPerUnit = 50;
 		[SerializeField] private CameraShake cameraShake;
 
-		[Inject] private MapView mapView;
-		[Inject] private MapSignal.BuildingSlotSelectedSignal buildingSlotSelectedSignal;
+		// The battle's camera has no map.
+		[Inject(Optional = true)] private MapView mapView;
+		[Inject(Optional = true)] private MapSignal.BuildingSlotSelectedSignal buildingSlotSelectedSignal;
 
 		private Vector3 startPosition;
 		private Vector3 pressPosition;
@@ -52,7 +53,7 @@ namespace RagnaCycle
 			}
 			lastPointer = pointer;
 
-			if (Input.GetMouseButtonUp(0) && !TapLocked && !IsUIButton() && Vector3.Distance(pressPosition, pointer) < TAP_DISTANCE)
+			if (Input.GetMouseButtonUp(0) && mapView != null && !TapLocked && !IsUIButton() && Vector3.Distance(pressPosition, pointer) < TAP_DISTANCE)
 			{
 				buildingSlotSelectedSignal.Fire(SlotUnderPointer(LayerMask.NameToLayer("ClickableObject")), false);
 			}

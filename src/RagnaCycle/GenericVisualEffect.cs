@@ -24,7 +24,7 @@ namespace RagnaCycle
 			// size.
 			if (this.particleSystems == null)
 			{
-				this.particleSystems = this.GetComponentsInChildren<ParticleSystem>();
+				this.particleSystems = this.GetComponentsInChildren<ParticleSystem>(true);
 				this.currentSize = prefabSize;
 			}
 			// The ratio is relative to the last applied size, so repeated calls do not compound; a

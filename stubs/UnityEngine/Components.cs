@@ -9,6 +9,13 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public abstract class PropertyAttribute : Attribute { }
 
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : PropertyAttribute
+    {
+        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+        public readonly string tooltip;
+    }
+
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class DefaultExecutionOrder : Attribute
     {
@@ -90,13 +97,32 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-    /// <summary>Plays and stops; nothing is drawn.</summary>
+    /// <summary>Plays and stops, and keeps its particles' size and its emitter's radius; nothing is drawn.</summary>
     public class ParticleSystem : Component
     {
+        private float startSizeMultiplier = 1;
+        private float radius = 1;
+
         public bool isPlaying { get; private set; }
+        public MainModule main => new MainModule(this);
+        public ShapeModule shape => new ShapeModule(this);
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
+
+        public struct MainModule
+        {
+            private readonly ParticleSystem system;
+            internal MainModule(ParticleSystem system) { this.system = system; }
+            public float startSizeMultiplier { get => system.startSizeMultiplier; set => system.startSizeMultiplier = value; }
+        }
+
+        public struct ShapeModule
+        {
+            private readonly ParticleSystem system;
+            internal ShapeModule(ParticleSystem system) { this.system = system; }
+            public float radius { get => system.radius; set => system.radius = value; }
+        }
     }
 
     /// <summary>Layer names and their numbers: Unity's built-in ones, then each new name the next free number.</summary>

@@ -49,6 +49,7 @@ public class ColonyTests : EngineTest
         Assert.Equal(new Vector3(-6.5f, 0.5f, 22.5f), Slot(2).transform.position);
         Assert.Equal("Barracks(Clone)", Slot(2).Building.name);
         Assert.Equal(1, Map.GetComponent<UnityEngine.AI.NavMeshSurface>().buildCount);
+        Assert.All(Slots, s => Assert.False(s.Building.GetComponent<DefensiveComponent>().IsActive));
 
         Play("send ColonyTab OnClick", "wait 1");
         var minions = GameObject.Find("Colony/PatrolMinions").transform;

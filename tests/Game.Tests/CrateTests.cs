@@ -12,7 +12,7 @@ using Xunit;
 /// </summary>
 public class CrateTests : EngineTest
 {
-    private readonly OpenCrateController controller;
+    private OpenCrateController controller;
 
     public CrateTests()
     {
@@ -132,7 +132,11 @@ public class CrateTests : EngineTest
 
         Resolve<BattleModel>().IsActive = true;
         OpenOne();
-        Assert.Contains("Scene 'Game'", Tap(0.1f));
+        Tap(0.1f);
+        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        SceneManager.LoadScene("Main");
+        Engine.Step(0.1f);
+        controller = Find<OpenCrateController>("CrateOpening");
         Resolve<BattleModel>().IsActive = false;
 
         var closed = 0;

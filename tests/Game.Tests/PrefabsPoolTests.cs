@@ -2,20 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using RagnaCycle;
 using Zendenor;
+using Zenject;
 
 public class PrefabsPoolTests : EngineTest
 {
-    /// <summary>What a pool's caller hands in: copies of one prefab.</summary>
-    private class CopyInstancier : IGameObjectInstancier<GameObject>
-    {
-        public CopyInstancier(GameObject original) { Original = original; }
-        public GameObject Original { get; }
-        public GameObject Instantiate() => Object.Instantiate(Original);
-        public GameObject Instantiate(Vector3 position, Quaternion rotation) => Object.Instantiate(Original, position, rotation);
-        public void Destroy(GameObject obj) => Object.Destroy(obj);
-    }
-
     public class Minion : MonoBehaviour
     {
         public List<string> messages = new List<string>();
@@ -35,7 +27,7 @@ public class PrefabsPoolTests : EngineTest
     public void PoolPreloadsSpawnsAndRecyclesCopies()
     {
         var prefab = Prefab();
-        var pool = new PrefabsPool<GameObject>(new CopyInstancier(prefab), 2, false);
+        var pool = new PrefabsPool<GameObject>(new GameObjectInstancier(new DiContainer(), prefab), 2, false);
         Assert.Empty(pool.SpawnedInstances);
 
         var minion = pool.Spawn(new Vector3(1, 2, 3), Quaternion.Euler(0, 90, 0));
@@ -57,7 +49,7 @@ public class PrefabsPoolTests : EngineTest
     [Fact]
     public void PoolGrowsWhenEmptyAndStopsAtItsLimit()
     {
-        var pool = new PrefabsPool<GameObject>(new CopyInstancier(Prefab()), 0, false) { LimitAmount = 2 };
+        var pool = new PrefabsPool<GameObject>(new GameObjectInstancier(new DiContainer(), Prefab()), 0, false) { LimitAmount = 2 };
         var reached = 0;
         pool.LimitReached += (s, e) => reached++;
 
@@ -72,7 +64,7 @@ public class PrefabsPoolTests : EngineTest
     [Fact]
     public void RecycleAllSkipsDestroyedInstancesAndDestroyAllDestroysEveryInstance()
     {
-        var pool = new PrefabsPool<GameObject>(new CopyInstancier(Prefab()), 1, false);
+        var pool = new PrefabsPool<GameObject>(new GameObjectInstancier(new DiContainer(), Prefab()), 1, false);
         GameObject a = pool.Spawn(), b = pool.Spawn(), c = pool.Spawn();
         Object.Destroy(b);
         Engine.Step(0.1f);
