@@ -69,12 +69,6 @@ namespace DG.Tweening
         public static void Complete(this Tween t) => t.Finish();
 
         public static bool IsPlaying(this Tween t) => t.playing && !t.complete && !t.killed;
-
-        public static void Kill(this Tween t, bool complete = false)
-        {
-            if (complete) t.Finish();
-            t.killed = true;
-        }
     }
 
     public static class ShortcutExtensions

@@ -43,8 +43,6 @@ namespace UnityEngine
                 if (gameObject_ != null && gameObject_.activeInHierarchy && awoken) Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled => enabledFlag && gameObject_.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -64,7 +62,7 @@ namespace UnityEngine
         {
             var coroutine = new Coroutine(routine);
             coroutines.Add(coroutine);
-            coroutine.Advance();
+            coroutine.Tick();
             if (coroutine.done) coroutines.Remove(coroutine);
             return coroutine;
         }
@@ -76,8 +74,6 @@ namespace UnityEngine
             coroutines.Remove(routine);
         }
 
-        public void StopCoroutine(IEnumerator routine) => StopCoroutine(coroutines.Find(c => c.routine == routine));
-
         public void StopAllCoroutines()
         {
             foreach (var c in coroutines) c.done = true;
@@ -86,56 +82,21 @@ namespace UnityEngine
 
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    /// <summary>A routine that runs on at each frame after Update, whatever it yields.</summary>
+    public sealed class Coroutine
     {
         internal readonly IEnumerator routine;
         internal bool done;
-        private float resumeAt;
-        private Coroutine waitingFor;
-        private bool ownsWaiting;
-        internal int lastFrame = -1;
+        private int lastFrame = -1;
 
         internal Coroutine(IEnumerator routine) { this.routine = routine; }
 
-        /// <summary>Resumes the routine when what it waits for is over, at most once a frame.</summary>
+        /// <summary>Runs the routine to its next yield, at most once a frame.</summary>
         internal void Tick()
         {
             if (done || lastFrame == Time.frameCount) return;
-            if (waitingFor != null)
-            {
-                if (ownsWaiting) waitingFor.Tick();
-                if (!waitingFor.done) return;
-            }
-            if (Time.time >= resumeAt) Advance();
-        }
-
-        internal void Advance()
-        {
             lastFrame = Time.frameCount;
-            waitingFor = null;
-            if (!routine.MoveNext())
-            {
-                done = true;
-                return;
-            }
-            ownsWaiting = routine.Current is IEnumerator;
-            switch (routine.Current)
-            {
-                case WaitForSeconds wait: resumeAt = Time.time + wait.seconds; break;
-                case Coroutine other: waitingFor = other; break;
-                case IEnumerator nested:
-                    waitingFor = new Coroutine(nested);
-                    waitingFor.Advance();
-                    break;
-            }
+            done = !routine.MoveNext();
         }
     }
 }

@@ -30,21 +30,8 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Copy(original, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Copy(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object =>
-            (T)Copy(original, parent, instantiateInWorldSpace);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
-        {
-            var copy = Copy(original, parent, false);
-            var transform = copy is GameObject go ? go.transform : ((Component)copy).transform;
-            transform.position = position;
-            transform.rotation = rotation;
-            return (T)copy;
-        }
-
-        public static Object Instantiate(Object original) => Copy(original, null, false);
+        public static T Instantiate<T>(T original) where T : Object => (T)Copy(original, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Copy(original, parent);
 
         /// <summary>Destroyed at the end of the frame (or after t seconds).</summary>
         public static void Destroy(Object obj, float t = 0)
@@ -66,15 +53,15 @@ namespace UnityEngine
             Engine.objects.Where(o => o && o.activeInHierarchy)
                 .SelectMany(o => o.components.Cast<Object>().Prepend(o)).OfType<T>().ToArray();
 
-        private static Object Copy(Object original, Transform parent, bool worldStays)
+        private static Object Copy(Object original, Transform parent)
         {
             if (original is GameObject go)
             {
-                return CopyGameObject(go, parent, worldStays);
+                return CopyGameObject(go, parent);
             }
             if (original is Component component)
             {
-                var copy = CopyGameObject(component.gameObject, parent, worldStays);
+                var copy = CopyGameObject(component.gameObject, parent);
                 return copy.components[component.gameObject.components.IndexOf(component)];
             }
             var asset = (Object)original.MemberwiseClone();
@@ -82,7 +69,8 @@ namespace UnityEngine
             return asset;
         }
 
-        private static GameObject CopyGameObject(GameObject original, Transform parent, bool worldStays)
+        /// <summary>Under a parent with the original's local place, else at its world place.</summary>
+        private static GameObject CopyGameObject(GameObject original, Transform parent)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var copy = CopyTree(original, map);
@@ -93,8 +81,7 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             if (parent != null)
             {
-                copy.transform.SetParent(parent, worldStays);
-                if (worldStays) copy.transform.position = original.transform.position;
+                copy.transform.SetParent(parent, false);
             }
             else
             {

@@ -57,7 +57,6 @@ namespace Zenject
         }
 
         public T Resolve<T>() => (T)Resolve(typeof(T), null, false);
-        public T ResolveId<T>(object id) => (T)Resolve(typeof(T), id, false);
 
         /// <summary>Creates what was bound NonLazy.</summary>
         internal void ResolveNonLazy()
@@ -180,8 +179,6 @@ namespace Zenject
 
         /// <summary>Created as soon as the bindings are installed.</summary>
         public void NonLazy() => binding.nonLazy = true;
-
-        public void AsTransient() => container.Add(contracts, id, binding);
 
         public void FromInstance(T instance)
         {
