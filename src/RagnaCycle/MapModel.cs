@@ -40,10 +40,13 @@ namespace RagnaCycle
 
 		/// <summary>
 		/// Whether the footprint from the corner cell (x, z) lies on the map and on no other slot; the slots of
-		/// the whitelist do not count. Walls may stand on the map's border row, other buildings keep off it.
+		/// the whitelist do not count. Walls may stand on the map's border row, other buildings keep off it. A
+		/// point inside a cell stands for that cell.
 		/// </summary>
 		public bool IsBuildable(float x, float y, float z, int size, List<int> slotsWhiteList, BuildingType type)
 		{
+			x = Mathf.Floor(x);
+			z = Mathf.Floor(z);
 			var margin = (type & BuildingType.Wall) == BuildingType.Wall ? 0 : 1;
 			if (x < UserMap.MinX + margin || z < margin || x + size > UserMap.MinX + UserMap.Width - margin || z + size > UserMap.Height - margin)
 			{

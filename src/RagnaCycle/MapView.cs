@@ -25,10 +25,19 @@ namespace RagnaCycle
 		/// <summary>The map shown.</summary>
 		public MapView CurrentMap { get { return this; } }
 
+		/// <summary>
+		/// Hears new slots from its injection on, so its slot exists before the colony panel, initialized first,
+		/// hears of it.
+		/// </summary>
+		[Inject]
+		private void ListenToNewSlots()
+		{
+			slotCreateSlotSignal += OnSlotCreated;
+		}
+
 		/// <summary>Builds the slots of the map model, then tells the map is ready.</summary>
 		public void Initialize()
 		{
-			slotCreateSlotSignal += OnSlotCreated;
 			foreach (var slot in mapModel.Slots)
 			{
 				AddSlot(slot);

@@ -45,6 +45,8 @@ namespace DG.Tweening
                 onStart?.Invoke();
             }
             var position = Math.Min(elapsed - delay, Duration());
+            // Float sums can land a hair short of the end: that counts as the end.
+            if (Duration() - position < 1e-4f) position = Duration();
             Goto(position);
             if (position < Duration()) return false;
             complete = true;

@@ -136,8 +136,16 @@ namespace UnityEngine
             }
         }
 
-        private static bool IsSerialized(FieldInfo field) =>
-            !field.IsInitOnly && !field.IsNotSerialized && (field.IsPublic || field.IsDefined(typeof(SerializeField), true));
+        private static bool IsSerialized(FieldInfo field) => !field.IsInitOnly && !field.IsNotSerialized &&
+            (field.IsPublic || field.IsDefined(typeof(SerializeField), true)) && IsSerializable(field.FieldType);
+
+        /// <summary>Unity's rule: primitives, enums, strings, its own structs and objects, [Serializable] types, and arrays or lists of those.</summary>
+        private static bool IsSerializable(Type type) =>
+            type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type) ||
+            (type.IsArray && IsSerializable(type.GetElementType())) ||
+            (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && IsSerializable(type.GetGenericArguments()[0])) ||
+            (type.IsValueType && type.Assembly == typeof(Object).Assembly) ||
+            (type.IsSerializable && !type.IsGenericType && type.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type));
 
         private static object CopyValue(object value, Dictionary<object, object> map)
         {

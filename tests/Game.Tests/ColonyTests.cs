@@ -158,6 +158,7 @@ public class ColonyTests : EngineTest
         Assert.Contains(Resolve<MapModel>().Slots, s => s.Id == 5 && s.BuildingId == 4);
         Assert.Equal(new[] { 100, 0, 900, 600 }, Resolve<ResourcesModel<ResourcesVO>>().Resources.Value.Resources);
         Assert.Equal(new[] { "SC1_Spent", "SC2_Spent" }, Analytics.Calls.Select(c => c.name));
+        Assert.False(Slot(5).Building.GetComponent<DefensiveComponent>().IsActive);
     }
 
     [Fact]

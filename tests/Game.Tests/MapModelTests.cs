@@ -44,6 +44,9 @@ public class MapModelTests : EngineTest
         Assert.True(map.IsBuildable(-1, 0.5f, 30, 2, null, BuildingType.Defense));
         Assert.False(map.IsBuildable(4, 0.5f, 23, 2, new List<int> { 3 }, BuildingType.Defense));
         Assert.True(map.IsBuildable(3, 0.5f, 31, 2, new List<int> { 3 }, BuildingType.Defense));
+        // A building's centre stands for its corner cell.
+        Assert.Equal(map.IsBuildable(1, 0.5f, 29, 2, null, BuildingType.Defense), map.IsBuildable(1.5f, 0.5f, 29.5f, 2, null, BuildingType.Defense));
+        Assert.Equal(map.IsBuildable(2, 0.5f, 29, 2, null, BuildingType.Defense), map.IsBuildable(2.5f, 0.5f, 29.5f, 2, null, BuildingType.Defense));
     }
 
     [Fact]
