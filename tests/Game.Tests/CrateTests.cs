@@ -169,16 +169,6 @@ public class CrateTests : EngineTest
         var broken = Object.Instantiate(tester.gameObject);
         broken.SetActive(false);
         broken.GetComponent<CratesOpeningTestingController>().SetField("cratePrefab", null);
-        Assert.Contains("Error: Crate Prefab missing", Output("wait 0.1") + CaptureActivate(broken));
-    }
-
-    private static string CaptureActivate(GameObject go)
-    {
-        var output = new System.IO.StringWriter();
-        var console = System.Console.Out;
-        System.Console.SetOut(output);
-        try { go.SetActive(true); Engine.Step(0.1f); }
-        finally { System.Console.SetOut(console); }
-        return output.ToString();
+        Assert.Contains("Error: Crate Prefab missing", Capture(() => { broken.SetActive(true); Engine.Step(0.1f); }));
     }
 }

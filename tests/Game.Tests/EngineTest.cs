@@ -52,12 +52,15 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>What the lines print.</summary>
-    protected static string Output(params string[] lines)
+    protected static string Output(params string[] lines) => Capture(() => Play(lines));
+
+    /// <summary>What the action prints.</summary>
+    protected static string Capture(Action action)
     {
         var output = new System.IO.StringWriter();
         var console = System.Console.Out;
         System.Console.SetOut(output);
-        try { Play(lines); }
+        try { action(); }
         finally { System.Console.SetOut(console); }
         return output.ToString();
     }
