@@ -6,13 +6,16 @@ using UnityEngine.UI;
 namespace RagnaCycle
 {
 	/// <summary>
-	/// The crate being opened, its reward card and the card's UI: the first tap opens the crate (Open), each
-	/// later one bumps it (Bump); the rarity effect of the card's hero shows around the crate.
+	/// The crate being opened, its reward card and the card's UI: the first tap opens the crate, each later one
+	/// bumps it; the card comes out (Open, then Bump) a moment into that animation. The rarity effect of the card's
+	/// hero shows around the crate.
 	/// </summary>
 	public class OpenCrateController : MonoBehaviour
 	{
 		[SerializeField] private Transform crateAnchor;
 		[SerializeField] private List<GameObject> rarityEffects;
+		/// <summary>When, in the crate's open or bump animation, the card comes out.</summary>
+		[SerializeField] private float cardReleaseTime = 0.1f;
 
 		public Transform Card;
 		public Vector3 CardStartScale;
@@ -86,11 +89,23 @@ namespace RagnaCycle
 				return;
 			}
 			Animate(isOpened ? "Bump" : "Open");
-			var tapped = isOpened ? Bump : Open;
+			Invoke(isOpened ? "ReleaseBump" : "ReleaseOpen", cardReleaseTime);
 			isOpened = true;
-			if (tapped != null)
+		}
+
+		private void ReleaseOpen()
+		{
+			if (Open != null)
 			{
-				tapped();
+				Open();
+			}
+		}
+
+		private void ReleaseBump()
+		{
+			if (Bump != null)
+			{
+				Bump();
 			}
 		}
 

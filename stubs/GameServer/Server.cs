@@ -130,7 +130,7 @@ namespace GameServer
 
         /// <summary>
         /// Buys a crate: each crate it holds (or itself) gives the rewards of its definition. Tokens of a hero not owned
-        /// yet unlock it (level 1) once they reach its first price.
+        /// yet unlock it (level 1) once they reach its first price; they are kept toward its next level.
         /// </summary>
         private JObject ClaimQuestCrate(JObject data)
         {
@@ -157,7 +157,6 @@ namespace GameServer
                     if ((int)hero["level"] == 0 && (int)hero["tokens"] >= unlockPrice)
                     {
                         hero["level"] = 1;
-                        hero["tokens"] = (int)hero["tokens"] - unlockPrice;
                         hero["isNew"] = hero["isJustUnlocked"] = true;
                     }
                 }

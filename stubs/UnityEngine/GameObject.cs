@@ -13,6 +13,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf_ = true;
         internal bool keptOnLoad;
+        internal bool isAsset;
 
         public GameObject() : this("New Game Object") { }
 

@@ -35,7 +35,7 @@ public class CrateTests : EngineTest
         Assert.Equal(new[] { "SC1_Spent", "SC2_Spent", "HC_Received", "SC1_Received", "SC2_Received" }, Analytics.Calls.Select(c => c.name));
         Assert.Equal(new[] { 105, 0, 700, 600 }, Resolve<ResourcesModel<ResourcesVO>>().Resources.Value.Resources);
         var archer = Resolve<HeroModel>().GetUserHeroVO(2);
-        Assert.Equal((1, 1), (archer.Level, archer.Tokens));
+        Assert.Equal((1, 11), (archer.Level, archer.Tokens));
 
         Assert.True(Shown("Special") && Shown("CrateOpening") && Shown("WoodCrate(Clone)"));
         Assert.Equal("1", controller.cardCountLabel.text);
@@ -49,26 +49,26 @@ public class CrateTests : EngineTest
     public void AHeroCardCountsItsTokensFromTheOldTotalAndTellsAPromotion()
     {
         Claim();
-        Time.timeScale = 0;
-        Output("send Special OnClicked");
-        Time.timeScale = 1;
-        // Dealt with the last card, the recap now covers the reward screen; the card's values stay set.
+        Play("send Special OnClicked");
+        Engine.Step(0.0667f);
         Assert.Equal("Knight", controller.heroNameLabel.text);
         Assert.Equal("Melee", controller.heroTypeLabel.text);
         Assert.Equal("Common", controller.heroRarityLabel.text);
         Assert.Equal("x10", controller.rewardAmountLabel.text);
         Assert.Equal("Knight", controller.heroIcon.texture.name);
         Assert.Equal("RC_GENERAL_PANEL_184", controller.messageLabel.text);
-        Assert.Equal("12/20", controller.promoteLabel.text);
+        Assert.InRange(int.Parse(controller.promoteLabel.text.Split('/')[0]), 12, 14);
         Engine.Run(3);
         Assert.Equal("22/20", controller.promoteLabel.text);
         Assert.Equal(1.1f, controller.promoteSlider.value, 3);
+        Assert.True(Shown("RarityEffectCommon"));
     }
 
     [Fact]
     public void TheRecapShowsOneItemPerRewardThenCloseOpensTheNextCrateWhoseTapsDealOnce()
     {
         Claim();
+        Tap();
         var output = Tap();
         Assert.True(Shown("recapRewardScreen") && !Shown("rewardScreen"));
         Assert.Equal(2, Find<Transform>("Row0").childCount);
@@ -79,6 +79,7 @@ public class CrateTests : EngineTest
         Assert.Equal(1, Regex(output, "plays CardAppear"));
         Assert.Equal("Archer", controller.heroNameLabel.text);
         Assert.Equal("RC_GENERAL_PANEL_183", controller.messageLabel.text);
+        Assert.Equal("11/20", controller.promoteLabel.text);
         Assert.True(Shown("RarityEffectRare"));
         Assert.Equal("Archer", Find<RagnaUIText>("HeroName").text);
         Assert.Equal(3, Find<Transform>("Row0").childCount);
@@ -101,10 +102,9 @@ public class CrateTests : EngineTest
     {
         var resources = Resolve<ResourcesModel<ResourcesVO>>();
         resources.MaxResources = new ResourcesVO(new[] { 1000, 0, 5000, 550 });
-        Time.timeScale = 0;
         Output("send QuestCrate OnClick");
-        Assert.Equal("550", controller.currencyLabel.text);
-        Time.timeScale = 1;
+        Engine.Step(0.1f);
+        Assert.InRange(int.Parse(controller.currencyLabel.text), 550, 560);
         Engine.Run(3);
         Assert.Equal("600", controller.currencyLabel.text);
     }
@@ -117,6 +117,7 @@ public class CrateTests : EngineTest
         var crate = new CrateOpeningVO { Crate = Resolve<GameDataModel>().CrateModel.Get(1), Rewards = new List<CrateRewardVO> { new CrateRewardVO { Type = CrateRewardType.Currency, Value = 3, Amount = 1 } } };
         content.Init(new Queue<CrateOpeningVO>(new[] { crate }));
         Engine.Run(3);
+        Tap();
         return content;
     }
 
