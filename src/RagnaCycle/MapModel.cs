@@ -28,7 +28,7 @@ namespace RagnaCycle
 			Tombstones = map["tombstones"].ToObject<List<int>>();
 		}
 
-		public int SizeOf(SlotVO slot)
+		private int SizeOf(SlotVO slot)
 		{
 			return gameDataModel.BuildingModel.Get(slot.BuildingId).Size;
 		}

@@ -18,7 +18,6 @@ namespace DG.Tweening
     {
         internal float delay, elapsed;
         internal bool playing = true, complete, killed, started;
-        internal Sequence owner;
         internal Ease ease;
         internal Action onStart, onComplete;
 
@@ -109,7 +108,6 @@ namespace DG.Tweening
         internal void Insert(float at, Tween tween)
         {
             DOTween.tweens.Remove(tween);
-            tween.owner = this;
             lastAt = at;
             items.Add((at, tween));
         }
