@@ -34,12 +34,12 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
         /// <summary>
-        /// An asset added through Engine.AddResource, else a file of the folder by its path without extension: an
-        /// image gives a Texture2D, any other a TextAsset.
+        /// An asset added through Engine.AddResource (loaded back in if it was unloaded), else a file of the folder by
+        /// its path without extension: an image gives a Texture2D, any other a TextAsset.
         /// </summary>
         public static Object Load(string path)
         {
-            if (assets.TryGetValue(path, out var added)) return added;
+            if (assets.TryGetValue(path, out var added)) { added.isDestroyed = false; return added; }
             var directory = Path.Combine(Folder, Path.GetDirectoryName(path) ?? string.Empty);
             var file = Directory.Exists(directory)
                 ? Directory.GetFiles(directory).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path))

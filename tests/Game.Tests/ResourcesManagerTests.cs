@@ -49,6 +49,12 @@ public class ResourcesManagerTests : EngineTest
         var third = manager.Load("ui/", "title");
         Assert.True(third != null);
         Assert.NotSame(second, third);
+
+        var elf = new TextAsset("Elf");
+        Engine.AddResource("cards/elf", elf);
+        Assert.Same(elf, manager.Load("cards/", "elf"));
+        manager.UnloadAll();
+        Assert.True(manager.Load("cards/", "elf") != null);
     }
 
     [Fact]
