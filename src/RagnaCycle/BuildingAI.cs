@@ -8,7 +8,5 @@ namespace RagnaCycle
 	public class BuildingAI : MonoBehaviour
 	{
 		public BuildingAnimationShader animationShader;
-
-		public BuildingVO BuildingVO { get; set; }
 	}
 }

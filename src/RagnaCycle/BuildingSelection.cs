@@ -3,13 +3,11 @@ using UnityEngine;
 namespace RagnaCycle
 {
 	/// <summary>
-	/// The marker under the building being placed: green where it can be dropped, red elsewhere.
+	/// The marker under the building being placed; the building's own shader shows where it can be dropped.
 	/// </summary>
 	public class BuildingSelection : MonoBehaviour
 	{
 		private BuildingSlot target;
-
-		public bool IsBuildable { get; private set; } = true;
 
 		public void SetTarget(BuildingSlot slot)
 		{
@@ -26,7 +24,6 @@ namespace RagnaCycle
 
 		public void SetColor(bool isBuildable)
 		{
-			IsBuildable = isBuildable;
 		}
 
 		private void LateUpdate()

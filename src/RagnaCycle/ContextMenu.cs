@@ -26,11 +26,8 @@ namespace RagnaCycle
 		public Action<BuildingSlot> OnCancelledConstructionClick;
 		public Action<BuildingSlot> OnValidatedConstructionClick;
 
-		public TabName Tab { get; private set; }
-
 		public void Init(TabName tab)
 		{
-			Tab = tab;
 			HideMenu();
 		}
 

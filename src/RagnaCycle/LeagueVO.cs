@@ -9,8 +9,6 @@ namespace RagnaCycle
 	{
 		public int Id { get; set; }
 
-		public string Name { get; set; }
-
 		/// <summary>Seconds of the camera's flight over the map when the player first lands.</summary>
 		public float PanDuration { get; set; }
 	}

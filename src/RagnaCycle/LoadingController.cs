@@ -14,7 +14,6 @@ namespace RagnaCycle
 	public class LoadingController : MonoBehaviour
 	{
 		[Inject] private Server server;
-		[Inject] private GameDataModel gameDataModel;
 		[Inject] private PlayerModel playerModel;
 		[Inject] private ServerModel serverModel;
 		[Inject] private ResourcesModel<ResourcesVO> resourcesModel;
@@ -27,7 +26,7 @@ namespace RagnaCycle
 
 		private void Start()
 		{
-			server.Request("Login", new JObject { ["device"] = SystemInfo.deviceUniqueIdentifier }, OnLogin);
+			server.Request("Login", new JObject(), OnLogin);
 		}
 
 		private void OnLogin(JObject login)

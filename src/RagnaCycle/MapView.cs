@@ -66,7 +66,6 @@ namespace RagnaCycle
 			slot.SlotVO = slotVO;
 			slot.BuildingVO = new BuildingVO(template, slotVO.Level);
 			slot.Building = Instantiate(globalResourcesManager.GetResourceById<GameObject>(template.PrefabAssetId), slot.transform).GetComponent<BuildingAI>();
-			slot.Building.BuildingVO = slot.BuildingVO;
 			var offset = (template.Size - 1) / 2f;
 			slot.transform.position = new Vector3(slotVO.GetX + offset, GetYAtCoords(slotVO.GetX + offset, slotVO.GetZ + offset, template.Size, new List<int> { slotVO.Id }), slotVO.GetZ + offset);
 			slots.Add(slot);

@@ -6,10 +6,10 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast }
 
     /// <summary>Unset is DOTween's default, OutQuad.</summary>
-    public enum Ease { Unset, OutQuad, InOutQuad }
+    public enum Ease { Unset, InOutQuad }
 
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
@@ -140,9 +140,6 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) =>
             Add(new Tweener(null, duration, () => { var from = getter(); return t => setter((int)Math.Round(from + (endValue - from) * t)); }));
-
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            Add(new Tweener(null, duration, () => { var from = getter(); return t => setter(from + (endValue - from) * t); }));
 
         internal static T Add<T>(T tween) where T : Tween
         {

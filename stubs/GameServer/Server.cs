@@ -63,7 +63,6 @@ namespace GameServer
         /// <summary>The player's whole state, the server's time and the end of the running season.</summary>
         private JObject Login(JObject data)
         {
-            player["lastDevice"] = data["device"];
             var seasonLength = (long)settings["seasonLength"];
             return new JObject
             {

@@ -13,17 +13,12 @@ namespace UnityEngine
 
         public GameObject gameObject => gameObject_;
         public Transform transform => gameObject_.transform;
-        public string tag { get => gameObject_.tag; set => gameObject_.tag = value; }
         public override string name { get => gameObject_.name; set => gameObject_.name = value; }
 
         public T GetComponent<T>() => gameObject_.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject_.GetComponent(type);
         public T[] GetComponents<T>() => gameObject_.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject_.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject_.GetComponentsInChildren<T>(includeInactive);
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            gameObject_.SendMessage(methodName, value, options);
 
         public void SendMessage(string methodName, SendMessageOptions options) => gameObject_.SendMessage(methodName, options);
     }

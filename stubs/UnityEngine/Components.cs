@@ -79,15 +79,6 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-    public static class SystemInfo
-    {
-        /// <summary>A stable id of this machine.</summary>
-        public static string deviceUniqueIdentifier => System.Environment.MachineName.ToLowerInvariant();
-    }
-}
-
-namespace UnityEngine
-{
     /// <summary>The alpha of a group of UI elements.</summary>
     public class CanvasGroup : Behaviour
     {

@@ -89,8 +89,6 @@ namespace Zenject
             return created;
         }
 
-        public T Instantiate<T>() => (T)Instantiate(typeof(T));
-
         /// <summary>Builds the type through its [Inject] constructor, else its longest one, then injects it.</summary>
         public object Instantiate(Type type)
         {

@@ -34,13 +34,6 @@ namespace Zenject
         public static TDerived operator -(Signal<T1, T2, TDerived> s, Action<T1, T2> h) { s.Remove(h); return (TDerived)s; }
     }
 
-    public abstract class Signal<T1, T2, T3, TDerived> : SignalBase<Action<T1, T2, T3>> where TDerived : Signal<T1, T2, T3, TDerived>
-    {
-        public void Fire(T1 a, T2 b, T3 c) { foreach (var h in handlers.ToArray()) h(a, b, c); }
-        public static TDerived operator +(Signal<T1, T2, T3, TDerived> s, Action<T1, T2, T3> h) { s.Add(h); return (TDerived)s; }
-        public static TDerived operator -(Signal<T1, T2, T3, TDerived> s, Action<T1, T2, T3> h) { s.Remove(h); return (TDerived)s; }
-    }
-
     public abstract class Signal<T1, T2, T3, T4, TDerived> : SignalBase<Action<T1, T2, T3, T4>> where TDerived : Signal<T1, T2, T3, T4, TDerived>
     {
         public void Fire(T1 a, T2 b, T3 c, T4 d) { foreach (var h in handlers.ToArray()) h(a, b, c, d); }
