@@ -49,7 +49,7 @@ namespace GameServer
             Console.WriteLine("[server] " + service + " received " + data.ToString(Formatting.None));
             switch (service)
             {
-                case "Login": return Login(data);
+                case "Login": return Login();
                 case "AddBuilding": return AddBuilding(data);
                 case "MoveBuilding": return MoveBuilding(data);
                 case "RemoveBuilding": return RemoveBuilding(data);
@@ -61,7 +61,7 @@ namespace GameServer
         }
 
         /// <summary>The player's whole state, the server's time and the end of the running season.</summary>
-        private JObject Login(JObject data)
+        private JObject Login()
         {
             var seasonLength = (long)settings["seasonLength"];
             return new JObject

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Component, Behaviour and MonoBehaviour (Invoke by method name,
 // coroutines over IEnumerator); the frame loop in Engine.cs calls their Awake, OnEnable, Start, Update,
 // OnDisable and OnDestroy.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
