@@ -73,11 +73,11 @@ namespace RagnaCycle
                 skillComponent.OnSkillActivated += PlaySkill;
             }
                 
-			// The hit sound is hooked to the offensive component's OnEmissionReceived event, which
-			// needs an offensive component on the same object.
+			// The hit sound is hooked to the offensive component's OnEmissionReceived event, so it
+			// is wired only when an offensive component is on the same object.
 			IProjectileComponent projectileComponent = GetComponent<IProjectileComponent>();
 
-			if (projectileComponent != null)
+			if (projectileComponent != null && offensiveComponent != null)
 			{
                 offensiveComponent.OnEmissionReceived += PlayTargetReached;
 			}

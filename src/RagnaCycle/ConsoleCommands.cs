@@ -377,8 +377,8 @@ namespace RagnaCycle
         [CommandHandler(Description = "Update environement")]
         public void UpdateEnvironement(int environementId)
         {
-            // Subscribes to player initialization only once, however many times this is called;
-            // the handler unsubscribes itself.
+            // Subscribes to player initialization only once until the handler runs; the handler
+            // unsubscribes itself and clears the flag, so a later call subscribes again.
             if (!this.isEnvironementUpdated)
             {
 				this.isEnvironementUpdated = true;
@@ -417,6 +417,7 @@ namespace RagnaCycle
         private void UpdateEnvironement()
         {	
 			this.playerModelInitializedSignal -= this.UpdateEnvironement;
+			this.isEnvironementUpdated = false;
             this.playerModel.EnvironmentId = this.environementId;
         }
         #endregion

@@ -48,10 +48,10 @@ namespace RagnaCycle
 		}
 
 		/// <summary>
-		/// Only non-default arguments are sent; for example, value -1 means "no value", so a real
-		/// amount of -1 cannot be logged through this overload.
+		/// Only non-default arguments are sent; for example, value int.MinValue means "no value", so
+		/// a spend of one unit, -1, is logged with its amount.
 		/// </summary>
-		public void LogEvent(string eventName, string message = "", int value = -1, string id = "")
+		public void LogEvent(string eventName, string message = "", int value = int.MinValue, string id = "")
 		{
 			IDictionary<string, object> data = new Dictionary<string, object>();
 
@@ -60,7 +60,7 @@ namespace RagnaCycle
 				data["Message"] = message;
 			}
 
-			if (value != -1)
+			if (value != int.MinValue)
 			{
 				data["Value"] = value;
 			}

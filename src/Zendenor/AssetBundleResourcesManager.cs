@@ -27,6 +27,12 @@ namespace Zendenor
 			}
 
 			var bundle = AssetBundle.LoadFromFile(path);
+			// A missing or unreadable bundle file gives no bundle, and so no asset.
+			if (bundle == null)
+			{
+				return null;
+			}
+
 			var ressource = LoadFromAssetBundle(bundle, name);
 			if (ressource != null)
 			{

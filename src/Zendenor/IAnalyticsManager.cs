@@ -27,7 +27,7 @@ namespace Zendenor
         /// <param name="message">Message.</param>
         /// <param name="value">Value.</param>
         /// <param name="id">Identifier.</param>
-		void LogEvent(string eventName, string message = "", int value = -1, string id = "");
+		void LogEvent(string eventName, string message = "", int value = int.MinValue, string id = "");
 
 		/// <summary>
 		/// Logs the revenue.

@@ -121,7 +121,12 @@ namespace Zendenor
 			var count = tasksToRemove.Count;
 			for (var i = 0; i < count; i++)
 			{
-				var task = scheduledTasks[tasksToRemove[i]];
+				ScheduledTask task;
+				// A callback run before may have removed this task; it is then skipped.
+				if (!scheduledTasks.TryGetValue(tasksToRemove[i], out task))
+				{
+					continue;
+				}
 				// Removal comes before the callback so the callback may schedule the same id
 				// again.
 				scheduledTasks.Remove(tasksToRemove[i]);

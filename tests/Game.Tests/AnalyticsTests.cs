@@ -58,7 +58,7 @@ public class AnalyticsTests : EngineTest
     {
         var analytics = Resolve<IAnalyticsManager>();
         analytics.LogEvent("Tutorial");
-        analytics.LogEvent("Quest", "done", -1, "42");
+        analytics.LogEvent("Quest", "done", id: "42");
         var events = Events();
         Assert.Equal(new[] { "CurrentLevel", "CurrentSC1Amount", "CurrentSC2Amount", "CurrentHCAmount" }, events[0].data.Keys);
         Assert.Equal("done", events[1].data["Message"]);

@@ -72,6 +72,16 @@ public class BattleTests : EngineTest
     }
 
     [Fact]
+    public void SoundsOfAProjectileWithNoOffensivePartStartWithoutError()
+    {
+        Unit<SkillComponent>("Hero");
+        var stone = new GameObject("Stone");
+        stone.AddComponent<ProjectileComponent>().enabled = false;
+        stone.AddComponent<BattleSoundsComponent>();
+        Assert.DoesNotContain("Exception", Output("wait 0.1"));
+    }
+
+    [Fact]
     public void AnEmitterWaitsItsDelayThenEmitsEveryRate()
     {
         var guard = Unit<OffensiveComponent>("Guard");

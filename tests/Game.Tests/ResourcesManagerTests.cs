@@ -68,6 +68,7 @@ public class ResourcesManagerTests : EngineTest
         Assert.Equal("Robin", archer.text);
         Assert.Same(archer, manager.Load(path, "archer"));
         Assert.Null(manager.Load(path, "wizard"));
+        Assert.Null(manager.Load(Path.Combine(folder, "missing.bundle"), "knight"));
 
         manager.Unload(archer);
         Assert.NotSame(archer, manager.Load(path, "archer"));

@@ -54,6 +54,17 @@ public class SchedulerTests : EngineTest
         scheduler.UpdateTasks(1);
         Assert.False(ran);
         Assert.False(scheduler.IsScheduled("b"));
+
+        // Two due tasks, each removing the other: the one that runs first removes the second.
+        var runs = 0;
+        Action<object> first = data => { runs++; scheduler.RemoveScheduledTask("d"); };
+        Action<object> second = data => { runs++; scheduler.RemoveScheduledTask("c"); };
+        scheduler.ScheduleTask("c", 100, null, first);
+        scheduler.ScheduleTask("d", 100, null, second);
+        scheduler.UpdateScheduledTask("c", -1, null, first);
+        scheduler.UpdateScheduledTask("d", -1, null, second);
+        scheduler.UpdateTasks(1);
+        Assert.Equal(1, runs);
     }
 
     [Fact]
